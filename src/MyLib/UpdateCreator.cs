@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using MyOrganizer.Properties;
+using System.ComponentModel;
+
+namespace MyLib
+{
+    static class UpdateCreator
+    {
+        public static void CreateUpdater(string xmlFileURL, bool downloadOnStartup, bool silentUpdate)
+        {
+            string OutputPath = Path.Combine(Path.GetTempPath(), Application.ProductName + "_Updater.exe");
+
+            //delete updater if exists
+            if (File.Exists(OutputPath))
+            {
+                try
+                {
+                    File.Delete(OutputPath);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("Update cannot continue, please clean your Temp folder.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+
+            //send commands for updater.exe
+            string s = '"'.ToString();
+            string cc = s + ' ' + s;
+            string silent = silentUpdate.ToString();
+            string startup = downloadOnStartup.ToString();
+            string xmlURL = xmlFileURL;
+            string versionCheck = Application.ProductVersion.ToString().Replace(".", "");
+            string appName = Application.ExecutablePath.ToString();
+            var cmds = s + silent + cc + startup + cc + xmlURL + cc + versionCheck + cc + appName + s;
+
+            var bw = new BackgroundWorker();
+            bw.DoWork += (sender, e) =>
+            {
+                CodeDomProvider prov = CodeDomProvider.CreateProvider("CSharp");
+                CompilerParameters param = new CompilerParameters();
+                param.ReferencedAssemblies.Add("System.dll");
+                param.ReferencedAssemblies.Add("System.Collections.dll");
+                param.ReferencedAssemblies.Add("System.ComponentModel.dll");
+                param.ReferencedAssemblies.Add("System.Data.dll");
+                param.ReferencedAssemblies.Add("System.IO.Compression.FileSystem.dll");
+                param.ReferencedAssemblies.Add("System.Drawing.dll");
+                param.ReferencedAssemblies.Add("System.IO.dll");
+                param.ReferencedAssemblies.Add("System.IO.Compression.dll");
+                param.ReferencedAssemblies.Add("System.Linq.dll");
+                param.ReferencedAssemblies.Add("System.Net.dll");
+                param.ReferencedAssemblies.Add("System.Threading.Tasks.dll");
+                param.ReferencedAssemblies.Add("System.Windows.Forms.dll");
+                param.ReferencedAssemblies.Add("System.Xml.dll");
+                param.CompilerOptions = "/target:winexe";
+                param.OutputAssembly = OutputPath;
+                CompilerResults results = prov.CompileAssemblyFromSource(param, Resources.UpdaterCode);
+                foreach (var error in results.Errors)
+                {
+                    MessageBox.Show(error.ToString());
+                }
+                ProcessStartInfo info = new ProcessStartInfo(OutputPath);
+                info.Arguments = cmds;
+                Process.Start(info);
+            };
+            bw.RunWorkerAsync();
+        }
+    }
+}
