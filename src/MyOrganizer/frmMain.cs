@@ -249,8 +249,8 @@ namespace MyOrganizer
             try
             {
                 // The category name is also the table name. Every helper call below takes it as
-                // the table to read or change.
-                string tbl = cbCategories.SelectedItem.ToString();
+                // the table to read or change. With no category selected it is "" and nothing loads.
+                string tbl = Convert.ToString(cbCategories.SelectedItem);
                 if (tbl != "")
                 {
                     listNotes.Items.Clear();
