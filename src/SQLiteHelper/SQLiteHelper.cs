@@ -10,6 +10,16 @@ namespace SQLiteHelper
 {
     #region Objects
     /// <summary>
+    /// Declared column types that the helper writes and reads back by name: VARCHAR for plain
+    /// columns, INTEGER for the ID column, String for columns declared through DbType.String.
+    /// </summary>
+    public enum dbDataTypes
+    {
+        VARCHAR,
+        INTEGER,
+        String
+    }
+    /// <summary>
     /// Three parallel lists; Add keeps them the same length, and the insert and update builders
     /// index them together.
     /// </summary>
