@@ -43,16 +43,11 @@ namespace MyLib
                 CodeDomProvider prov = CodeDomProvider.CreateProvider("CSharp");
                 CompilerParameters param = new CompilerParameters();
                 param.ReferencedAssemblies.Add("System.dll");
-                param.ReferencedAssemblies.Add("System.Collections.dll");
-                param.ReferencedAssemblies.Add("System.ComponentModel.dll");
                 param.ReferencedAssemblies.Add("System.Data.dll");
                 param.ReferencedAssemblies.Add("System.IO.Compression.FileSystem.dll");
                 param.ReferencedAssemblies.Add("System.Drawing.dll");
-                param.ReferencedAssemblies.Add("System.IO.dll");
                 param.ReferencedAssemblies.Add("System.IO.Compression.dll");
-                param.ReferencedAssemblies.Add("System.Linq.dll");
                 param.ReferencedAssemblies.Add("System.Net.dll");
-                param.ReferencedAssemblies.Add("System.Threading.Tasks.dll");
                 param.ReferencedAssemblies.Add("System.Windows.Forms.dll");
                 param.ReferencedAssemblies.Add("System.Xml.dll");
                 param.CompilerOptions = "/target:winexe";

@@ -272,6 +272,7 @@ namespace MyOrganizer
                         listNotes.Items.Add(lv);
                     }
                     Settings s = new Settings();
+                    listNotes.GridLines = s.showGridLines;
                     // The rows were just rebuilt, so the alternate colour is applied again to the
                     // new items.
                     if (s.AlternateColor)
@@ -369,6 +370,7 @@ namespace MyOrganizer
             settings.sqliteHelper = sqliteHelper;
             if (settings.ShowDialog() == DialogResult.OK)
             {
+                listNotes.GridLines = new Settings().showGridLines;
                 if (settings.cbxAlternateColor.Checked)
                 {
                     // The list colour is changed only when the settings dialog returns OK. Turning
@@ -556,6 +558,10 @@ namespace MyOrganizer
             {
                 reminders = new MyOrganizer.Dialogs.frmReminders(dbfile);
                 reminders.sqliteHelper = sqliteHelper;
+                reminders.dbColNames = dbColNames;
+                reminders.allowNulls = allowNulls;
+                reminders.dbTypes = dbTypes;
+                reminders.changeOccuredEvent += reminders_changeOccuredEvent;
                 reminders.startup = false;
                 reminders.Show();
             }

@@ -744,6 +744,9 @@ namespace SQLiteHelper
             var purifiedSearchKeyWord = RemoveSpecialCharacters(searchKeyWord);
 
             List<ListWithName> listWithNames = new List<ListWithName>();
+            // Table and ID of every row already added, so a row that matches in several columns
+            // is listed once.
+            HashSet<string> found = new HashSet<string>();
 
             //=====If the database is password protected enter it=====//
             try
@@ -755,8 +758,7 @@ namespace SQLiteHelper
                         if (tableName != "sqlite_sequence")
                         {
                             SetConnection();
-                            // Searches one column at a time, so a row that matches in several
-                            // columns is added once for each of them.
+                            // Searches one column at a time.
                             SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM " + tableName + " WHERE " + columnName + " LIKE @searchKey", DataBaseConnnection);
                             cmd.Parameters.Add("@searchKey", DbType.String).Value = "%" + purifiedSearchKeyWord + "%";
                             dataReader = cmd.ExecuteReader();
@@ -765,10 +767,11 @@ namespace SQLiteHelper
                             {
                                 while (dataReader.Read())
                                 {
+                                    if (!found.Add(tableName + "/" + dataReader[0].ToString()))
+                                        continue;
                                     ListWithName listWithName = new ListWithName();
-                                    // TableName is not set here, unlike overload 1, so results
-                                    // from this overload carry a null table name.
                                     listWithName.Text = dataReader[0].ToString();
+                                    listWithName.TableName = tableName;
                                     for (int i = 1; i < dataReader.FieldCount; i++)
                                     {
                                         listWithName.SubItems.Add(dataReader[i].ToString());

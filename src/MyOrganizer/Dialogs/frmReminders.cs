@@ -217,8 +217,8 @@ namespace MyOrganizer.Dialogs
         private void listReminders_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             frmViewer viewer = new frmViewer();
-            // Subitem 4 holds entry column 2, the note as RTF.
-            viewer.rtbView.Rtf = listReminders.SelectedItems[0].SubItems[4].Text;
+            // Subitem 2 holds entry column 4, the note as RTF.
+            viewer.rtbView.Rtf = listReminders.SelectedItems[0].SubItems[2].Text;
             viewer.Show();
         }
         #endregion
