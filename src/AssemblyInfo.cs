@@ -20,6 +20,9 @@ using System.Runtime.InteropServices;
 // COM, set the ComVisible attribute to true on that type.
 [assembly: ComVisible(false)]
 
+// The tests reach the internal Settings, helpers and forms.
+[assembly: InternalsVisibleTo("MyOrganizer.Tests")]
+
 // The following GUID is for the ID of the typelib if this project is exposed to COM
 [assembly: Guid("9b4e82f1-64d7-4e1d-9a63-ef42f742b2f9")]
 

@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MyOrganizer;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MyOrganizer.Tests
+{
+    /// <summary>
+    /// Each test starts in a new empty folder that is the current directory (so the database and
+    /// backups default there) with a new Config.xml, and runs its window work on a thread of its
+    /// own, so an Application.Exit of one test leaves the next one alone.
+    /// </summary>
+    public abstract class AppTest : IDisposable
+    {
+        protected readonly string folder = Path.Combine(Path.GetTempPath(), "MyOrganizerTests", Guid.NewGuid().ToString("N"));
+        readonly string startFolder = Environment.CurrentDirectory;
+        protected static readonly string configPath = new Settings().configPath;
+        /// <summary>Captions of the message boxes that the test answered.</summary>
+        protected readonly List<string> messages = new List<string>();
+        protected DialogResult messageAnswer = DialogResult.OK;
+
+        protected AppTest()
+        {
+            Directory.CreateDirectory(folder);
+            Environment.CurrentDirectory = folder;
+            File.Delete(configPath);
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = startFolder;
+            File.Delete(configPath);
+        }
+
+        protected string DatabaseFile
+        {
+            get { return Path.Combine(folder, "NotesDB.sqdb"); }
+        }
+
+        /// <summary>
+        /// Runs body on a new thread; meanwhile every message box is answered with messageAnswer
+        /// and its caption recorded, and each handler gets the first open form of its type.
+        /// </summary>
+        protected void RunUi(Action body, params Dialog[] dialogs)
+        {
+            Exception error = null;
+            Thread thread = new Thread(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                var done = new HashSet<Dialog>();
+                var handled = new HashSet<Form>();
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in OpenForms())
+                    {
+                        if (!form.Visible || form.IsDisposed || handled.Contains(form))
+                            continue;
+                        if (form.GetType().Name == "MessageBoxForm")
+                        {
+                            handled.Add(form);
+                            messages.Add(form.Text);
+                            form.DialogResult = messageAnswer;
+                            continue;
+                        }
+                        foreach (Dialog dialog in dialogs)
+                        {
+                            if (!done.Contains(dialog) && dialog.Type.IsInstanceOfType(form))
+                            {
+                                done.Add(dialog);
+                                handled.Add(form);
+                                // Outside the tick, so that a message box the handler opens is answered too.
+                                form.BeginInvoke(new Action(() => dialog.Handle(form)));
+                                break;
+                            }
+                        }
+                    }
+                };
+                timer.Start();
+                try { body(); }
+                catch (Exception ex) { error = ex; }
+                timer.Stop();
+                foreach (Form form in new List<Form>(OpenForms()))
+                    form.Dispose();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the window work did not finish");
+            if (error != null)
+                throw new Exception("window work failed", error);
+        }
+
+        protected static IEnumerable<Form> OpenForms()
+        {
+            var forms = new List<Form>();
+            foreach (Form form in Application.OpenForms)
+                forms.Add(form);
+            return forms;
+        }
+
+        protected static T Open<T>() where T : Form
+        {
+            foreach (Form form in OpenForms())
+                if (form is T && !form.IsDisposed)
+                    return (T)form;
+            return null;
+        }
+
+        /// <summary>Keeps the message loop going until done() holds, for at most the given time.</summary>
+        protected static void PumpUntil(Func<bool> done, int milliseconds = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>A field of owner, or a static one when owner is a Type.</summary>
+        protected static T Get<T>(object owner, string name)
+        {
+            Type type = owner as Type ?? owner.GetType();
+            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            return (T)field.GetValue(owner is Type ? null : owner);
+        }
+
+        protected static object Call(object owner, string name, params object[] args)
+        {
+            MethodInfo method = owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            return method.Invoke(owner, args);
+        }
+
+        protected static void Click(object owner, string name)
+        {
+            object item = Get<object>(owner, name);
+            if (item is ToolStripItem)
+                ((ToolStripItem)item).PerformClick();
+            else
+                ((Button)item).PerformClick();
+        }
+    }
+
+    /// <summary>What a test does with a dialog of one type once it is open.</summary>
+    public class Dialog
+    {
+        public Type Type;
+        public Action<Form> Handle;
+
+        public static Dialog Of<T>(Action<T> handle) where T : Form
+        {
+            return new Dialog { Type = typeof(T), Handle = form => handle((T)form) };
+        }
+    }
+}
