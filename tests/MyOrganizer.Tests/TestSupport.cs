@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using MyLib;
 using MyOrganizer;
 using Xunit;
 
@@ -143,6 +145,57 @@ namespace MyOrganizer.Tests
                 ((ToolStripItem)item).PerformClick();
             else
                 ((Button)item).PerformClick();
+        }
+    }
+
+    /// <summary>
+    /// A test that starts the program on a database it fills itself.
+    /// </summary>
+    public abstract class NoteAppTest : AppTest
+    {
+        static readonly string[] dbColNames = Get<string[]>(typeof(frmMain), "dbColNames");
+        static readonly bool[] allowNulls = Get<bool[]>(typeof(frmMain), "allowNulls");
+        static readonly DbType[] dbTypes = Get<DbType[]>(typeof(frmMain), "dbTypes");
+
+        protected SQLiteHelper.SQLiteHelper helper;
+
+        public NoteAppTest()
+        {
+            new Settings().CheckSettingsFile();
+            helper = new SQLiteHelper.SQLiteHelper();
+        }
+
+        protected void AddCategory(string name)
+        {
+            helper.CreateTable(name, dbColNames, allowNulls, dbTypes);
+        }
+
+        protected void AddNote(string category, string name, string created, string reminder, string text)
+        {
+            var rtf = new RichTextBox { Text = text };
+            helper.CreateEntry(category, new object[] { null, name, created, created, reminder, rtf.Rtf });
+        }
+
+        protected frmMain Start()
+        {
+            new Startup();
+            return Open<frmMain>();
+        }
+
+        protected static EnhancedListView Notes(frmMain main)
+        {
+            return Get<EnhancedListView>(main, "listNotes");
+        }
+
+        protected static void Select(ListView list, int index)
+        {
+            list.Items[index].Selected = true;
+            list.FocusedItem = list.Items[index];
+        }
+
+        protected static string PlainText(string rtf)
+        {
+            return new RichTextBox { Rtf = rtf }.Text.Trim();
         }
     }
 

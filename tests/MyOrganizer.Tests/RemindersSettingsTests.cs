@@ -1,0 +1,217 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+using MyLib;
+using MyOrganizer.Dialogs;
+using SQLiteHelper;
+using Xunit;
+
+namespace MyOrganizer.Tests
+{
+    /// <summary>
+    /// Reminders, settings, the database password, the database viewer and backups.
+    /// </summary>
+    public class RemindersSettingsTests : NoteAppTest
+    {
+        static frmReminders Reminders(frmMain main)
+        {
+            return Get<frmReminders>(main, "reminders");
+        }
+
+        [Fact]
+        public void RemindersWindowListsRemindersViewsOneAndDoneClearsIt()
+        {
+            AddCategory("Work");
+            AddNote("Work", "Call", "01:02:03 - 04-05-2006", "2030-01-02 03:04", "call the bank");
+            AddNote("Work", "Mail", "01:02:03 - 04-05-2006", "", "no reminder");
+            RunUi(() =>
+            {
+                frmMain main = Start();
+                Click(main, "btnReminders");
+                var list = Get<EnhancedListView>(Reminders(main), "listReminders");
+                Assert.Equal(new[] { "Call" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+                Select(list, 0);
+                Call(Reminders(main), "listReminders_MouseDoubleClick", null, null);
+                Assert.Equal("call the bank", Open<frmViewer>().rtbView.Text.Trim());
+
+                Click(Reminders(main), "contextDone");
+                Assert.True(Reminders(main).IsDisposed);
+                Assert.Equal("", Notes(main).Items[0].SubItems[3].Text);
+            });
+            ListWithName note = helper.GetEntries("Work").First();
+            Assert.Equal(new[] { "Call", "01:02:03 - 04-05-2006" }, note.SubItems.Take(2));
+            Assert.Equal("", note.SubItems[3]);
+            Assert.Equal("call the bank", PlainText(note.SubItems[4]));
+        }
+
+        [Fact]
+        public void RemindersWindowOpenedAgainAfterClosingStillDeletesNotes()
+        {
+            AddCategory("Work");
+            AddNote("Work", "Call", "01:02:03 - 04-05-2006", "2030-01-02 03:04", "a");
+            AddNote("Work", "Mail", "01:02:03 - 04-05-2006", "2030-01-03 03:04", "b");
+            RunUi(() =>
+            {
+                frmMain main = Start();
+                Click(main, "btnReminders");
+                Reminders(main).Close();
+                Click(main, "btnReminders");
+                var list = Get<EnhancedListView>(Reminders(main), "listReminders");
+                Select(list, 0);
+                Click(Reminders(main), "contextDelete");
+                Assert.Single(Notes(main).Items);
+            });
+            Assert.Single(helper.GetEntries("Work"));
+        }
+
+        [Fact]
+        public void RemindersWindowWithNoRemindersSaysSo()
+        {
+            AddCategory("Work");
+            AddNote("Work", "Mail", "01:02:03 - 04-05-2006", "", "b");
+            RunUi(() =>
+            {
+                frmMain main = Start();
+                Click(main, "btnReminders");
+                Assert.True(Reminders(main).IsDisposed);
+            });
+            Assert.Equal(new[] { "No Reminders" }, messages);
+        }
+
+        [Fact]
+        public void OpacityMenuAppliesAndSavesTheChosenOpacity()
+        {
+            RunUi(() =>
+            {
+                var reminders = new frmReminders(null);
+                var opacity = Get<ToolStripMenuItem>(reminders, "contextOpacity");
+                opacity.DropDownItems[2].PerformClick();
+                Assert.Equal(0.3, reminders.Opacity, 2);
+                Assert.Equal(0.3, new Settings().opacity);
+                opacity.DropDownItems[9].PerformClick();
+                Assert.Equal(1.0, new Settings().opacity);
+                Assert.Single(opacity.DropDownItems.Cast<ToolStripMenuItem>(), i => i.Checked);
+            });
+        }
+
+        [Fact]
+        public void SettingsDialogSavesWhatItShowsAndTheListAppliesIt()
+        {
+            AddCategory("Work");
+            AddNote("Work", "A", "01:02:03 - 04-05-2006", "", "a");
+            AddNote("Work", "B", "01:02:03 - 04-05-2006", "", "b");
+            RunUi(() =>
+            {
+                frmMain main = Start();
+                Click(main, "btnSettings");
+                Assert.True(Notes(main).GridLines);
+                Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), Notes(main).Items[1].BackColor.ToArgb());
+            }, Dialog.Of<frmSettings>(dialog =>
+            {
+                Assert.Equal(100, Get<NumericUpDown>(dialog, "nudOpacity").Value);
+                Assert.True(Get<CheckBox>(dialog, "cbxBackupOnStartup").Checked);
+                Get<NumericUpDown>(dialog, "nudOpacity").Value = 50;
+                Get<ComboBox>(dialog, "cbRemindersPosition").SelectedItem = "Bottom";
+                Get<CheckBox>(dialog, "cbxGridLines").Checked = true;
+                dialog.cbxAlternateColor.Checked = true;
+                Get<Button>(dialog, "btnColor").BackColor = System.Drawing.Color.FromArgb(255, 0, 0);
+                Get<CheckBox>(dialog, "cbxLoadLastCategory").Checked = true;
+                Click(dialog, "btnOK");
+            }));
+
+            Settings settings = new Settings();
+            Assert.Equal(0.5, settings.opacity);
+            Assert.Equal("Bottom", settings.RemindersPosition);
+            Assert.True(settings.showGridLines && settings.AlternateColor && settings.LoadLastCategory);
+            Assert.Equal("255,0,0", string.Join(",", settings.theColor.R, settings.theColor.G, settings.theColor.B));
+        }
+
+        [Fact]
+        public void PasswordSetInSettingsEncryptsTheDatabaseWhichThenAsksForIt()
+        {
+            AddCategory("Work");
+            RunUi(() => Click(Start(), "btnSettings"), Dialog.Of<frmSettings>(dialog =>
+            {
+                Get<TextBox>(dialog, "txtPassword").Text = "secret";
+                Click(dialog, "btnOK");
+            }));
+            byte[] head = new byte[16];
+            using (FileStream file = File.OpenRead(DatabaseFile))
+                file.Read(head, 0, 16);
+            Assert.NotEqual("SQLite format 3\0", Encoding.ASCII.GetString(head));
+
+            var fresh = new SQLiteHelper.SQLiteHelper();
+            RunUi(() => Assert.Empty(fresh.GetTableNames()), Dialog.Of<frmPassword>(prompt =>
+            {
+                Click(prompt, "btnCancel");
+            }));
+
+            fresh = new SQLiteHelper.SQLiteHelper();
+            int prompts = 0;
+            Action<frmPassword> answer = prompt =>
+            {
+                prompt.txtPass.Text = prompts++ == 0 ? "wrong" : "secret";
+                Click(prompt, "btnOK");
+            };
+            RunUi(() => Assert.Equal(new[] { "Work" }, fresh.GetTableNames()), Dialog.Of(answer), Dialog.Of(answer));
+            Assert.Equal(2, prompts);
+        }
+
+        [Fact]
+        public void DatabaseViewerShowsTheColumnsAndRowsOfTheChosenTable()
+        {
+            AddCategory("Work");
+            AddNote("Work", "Call", "01:02:03 - 04-05-2006", "", "a");
+            RunUi(() =>
+            {
+                var viewer = new frmDBViewer();
+                viewer.Show();
+                var tables = Get<ListBox>(viewer, "lstTables");
+                Assert.Equal(new object[] { "Work" }, tables.Items.Cast<object>());
+                tables.SelectedIndex = 0;
+
+                var columns = Get<ListView>(viewer, "listColumns").Items.Cast<ListViewItem>()
+                    .Select(i => i.Text + " " + i.SubItems[1].Text + " " + i.SubItems[2].Text);
+                Assert.Equal(new[] { "ID INTEGER False", "Name String False", "DateCreated String False",
+                    "DateModified String False", "Reminder String True", "Content String True" }, columns);
+                ListViewItem row = Get<ListView>(viewer, "listRows").Items.Cast<ListViewItem>().Single();
+                Assert.Equal(new[] { "1", "Call", "01:02:03 - 04-05-2006" }, row.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(3).Select(s => s.Text));
+            });
+        }
+
+        [Fact]
+        public void BackupCopiesTheDatabaseUnderANewNameAndKeepsEarlierOnes()
+        {
+            AddCategory("Work");
+            string backups = Path.Combine(folder, "Backups");
+            new Settings().backupFolder = backups;
+            Directory.CreateDirectory(backups);
+            File.WriteAllText(Path.Combine(backups, "NotesDB_earlier.sqdb"), "earlier");
+
+            BackupManager.backup();
+
+            string[] files = Directory.GetFiles(backups).Select(Path.GetFileName).OrderBy(f => f).ToArray();
+            Assert.Equal(2, files.Length);
+            Assert.Equal("NotesDB_earlier.sqdb", files[1]);
+            Assert.Equal(File.ReadAllBytes(DatabaseFile), File.ReadAllBytes(Path.Combine(backups, files[0])));
+        }
+
+        [Fact]
+        public void SettingsRestoreAMissingElementWithItsDefault()
+        {
+            var config = new XmlDocument();
+            config.Load(configPath);
+            XmlNode gridLines = config.SelectSingleNode("//Settings/GridLines");
+            gridLines.ParentNode.RemoveChild(gridLines);
+            config.Save(configPath);
+
+            Assert.False(new Settings().showGridLines);
+            config.Load(configPath);
+            Assert.Equal("False", config.SelectSingleNode("//Settings/GridLines").InnerText);
+        }
+    }
+}
