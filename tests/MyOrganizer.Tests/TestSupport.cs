@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
@@ -15,8 +16,7 @@ namespace MyOrganizer.Tests
 {
     /// <summary>
     /// Each test starts in a new empty folder that is the current directory (so the database and
-    /// backups default there) with a new Config.xml, and runs its window work on a thread of its
-    /// own, so an Application.Exit of one test leaves the next one alone.
+    /// backups default there) with a new Config.xml.
     /// </summary>
     public abstract class AppTest : IDisposable
     {
@@ -46,13 +46,38 @@ namespace MyOrganizer.Tests
         }
 
         /// <summary>
-        /// Runs body on a new thread; meanwhile every message box is answered with messageAnswer
-        /// and its caption recorded, and each handler gets the first open form of its type.
+        /// The one thread that does all window work, as in the program: WinForms under Mono posts
+        /// every asynchronous result to the first thread that made a window.
+        /// </summary>
+        static readonly BlockingCollection<Action> uiWork = new BlockingCollection<Action>();
+
+        static AppTest()
+        {
+            var ready = new ManualResetEvent(false);
+            Thread thread = new Thread(() =>
+            {
+                // Made here first, so that its window belongs to this thread.
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                ready.Set();
+                foreach (Action action in uiWork.GetConsumingEnumerable())
+                    action();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+        }
+
+        /// <summary>
+        /// Runs body on the window thread; meanwhile every message box is answered with
+        /// messageAnswer and its caption recorded, and each dialog handler gets the next open form
+        /// of its type.
         /// </summary>
         protected void RunUi(Action body, params Dialog[] dialogs)
         {
             Exception error = null;
-            Thread thread = new Thread(() =>
+            var finished = new ManualResetEvent(false);
+            uiWork.Add(() =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 var done = new HashSet<Dialog>();
@@ -87,12 +112,11 @@ namespace MyOrganizer.Tests
                 try { body(); }
                 catch (Exception ex) { error = ex; }
                 timer.Stop();
-                foreach (Form form in new List<Form>(OpenForms()))
+                foreach (Form form in OpenForms())
                     form.Dispose();
+                finished.Set();
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the window work did not finish");
+            Assert.True(finished.WaitOne(TimeSpan.FromSeconds(120)), "the window work did not finish");
             if (error != null)
                 throw new Exception("window work failed", error);
         }
