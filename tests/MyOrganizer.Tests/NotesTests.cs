@@ -91,7 +91,7 @@ namespace MyOrganizer.Tests
         public void EditNoteUpdatesItAndKeepsTheDateCreated()
         {
             AddCategory("Work");
-            AddNote("Work", "Call", "01:02:03 - 04-05-2006", "", "old text");
+            AddNote("Work", "Call", "01:02:03 - 04-05-2006", "", "old text", true);
             RunUi(() =>
             {
                 frmMain main = Start();
@@ -100,6 +100,8 @@ namespace MyOrganizer.Tests
                 frmNoteView view = Open<frmNoteView>();
                 Assert.Equal("Call", view.txtName.Text);
                 Assert.Equal("old text", view.rtbView.Text.Trim());
+                view.rtbView.Select(0, 1);
+                Assert.True(view.rtbView.SelectionFont.Bold);
                 Assert.False(view.cbxEnableReminder.Checked);
                 view.rtbView.Text = "new text";
                 view.btnSave.PerformClick();
@@ -116,7 +118,7 @@ namespace MyOrganizer.Tests
         public void ViewNoteShowsItInThePreviewAndInItsOwnWindow()
         {
             AddCategory("Work");
-            AddNote("Work", "Call", "01:02:03 - 04-05-2006", "", "call the bank");
+            AddNote("Work", "Call", "01:02:03 - 04-05-2006", "", "call the bank", true);
             RunUi(() =>
             {
                 frmMain main = Start();
@@ -126,6 +128,8 @@ namespace MyOrganizer.Tests
                 frmViewer viewer = Open<frmViewer>();
                 Assert.Equal("Call", viewer.Text);
                 Assert.Equal("call the bank", viewer.rtbView.Text.Trim());
+                viewer.rtbView.Select(0, 1);
+                Assert.True(viewer.rtbView.SelectionFont.Bold);
             });
         }
 

@@ -194,9 +194,14 @@ namespace MyOrganizer.Tests
             helper.CreateTable(name, dbColNames, allowNulls, dbTypes);
         }
 
-        protected void AddNote(string category, string name, string created, string reminder, string text)
+        protected void AddNote(string category, string name, string created, string reminder, string text, bool bold = false)
         {
             var rtf = new RichTextBox { Text = text };
+            if (bold)
+            {
+                rtf.SelectAll();
+                rtf.SelectionFont = new System.Drawing.Font(rtf.Font, System.Drawing.FontStyle.Bold);
+            }
             helper.CreateEntry(category, new object[] { null, name, created, created, reminder, rtf.Rtf });
         }
 

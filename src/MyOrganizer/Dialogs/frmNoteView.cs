@@ -55,6 +55,9 @@ namespace MyOrganizer.Dialogs
         public frmNoteView()
         {
             InitializeComponent();
+            // Callers set rtbView.Rtf before showing the form; under Mono a rich text box keeps that
+            // formatting only when it already has its window handle.
+            IntPtr handle = rtbView.Handle;
         }
 
         private void frmNoteView_Load(object sender, EventArgs e)

@@ -17,6 +17,9 @@ namespace MyOrganizer.Dialogs
         public frmViewer()
         {
             InitializeComponent();
+            // Callers set rtbView.Rtf before showing the form; under Mono a rich text box keeps that
+            // formatting only when it already has its window handle.
+            IntPtr handle = rtbView.Handle;
         }
 
         private void frmViewer_Load(object sender, EventArgs e)
