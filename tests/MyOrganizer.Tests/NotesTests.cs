@@ -234,6 +234,20 @@ namespace MyOrganizer.Tests
         }
 
         [Fact]
+        public void F5ReloadsTheNotesList()
+        {
+            AddCategory("Work");
+            RunUi(() =>
+            {
+                frmMain main = Start();
+                AddNote("Work", "Call", "01:02:03 - 04-05-2006", "", "a");
+                Assert.Empty(Notes(main).Items);
+                Call(main, "frmMain_KeyDown", main, new KeyEventArgs(Keys.F5));
+                Assert.Single(Notes(main).Items);
+            });
+        }
+
+        [Fact]
         public void ClickingAColumnHeaderSortsDatesAsDates()
         {
             AddCategory("Work");
