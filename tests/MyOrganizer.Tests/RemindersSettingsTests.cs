@@ -184,6 +184,23 @@ namespace MyOrganizer.Tests
         }
 
         [Fact]
+        public void HelperCreatesATableFromAColumnListAndSearchesOneColumn()
+        {
+            var table = new Table { Name = "Contacts" };
+            table.Columns.Add("Person");
+            table.Columns.Add("Age", dbDataTypes.INTEGER, false);
+            table.Columns.Add("Phone", dbDataTypes.String);
+            helper.CreateTable(table);
+            helper.CreateEntry("Contacts", new object[] { null, "Ann Lee", 30, "555 0100" });
+            helper.CreateEntry("Contacts", new object[] { null, "Bob", 41, "Ann's brother" });
+
+            var columns = helper.GetColumnsFromTableName("Contacts").Select(c => c.Name + " " + c.DataType + " " + c.AllowNull);
+            Assert.Equal(new[] { "ID INTEGER False", "Person VARCHAR True", "Age INTEGER False", "Phone String True" }, columns);
+            ListWithName found = helper.SearchDatabase("Person", "Ann").Single();
+            Assert.Equal(new[] { "Contacts", "Ann Lee" }, new[] { found.TableName, found.SubItems[0] });
+        }
+
+        [Fact]
         public void BackupCopiesTheDatabaseUnderANewNameAndKeepsEarlierOnes()
         {
             AddCategory("Work");
