@@ -23,6 +23,7 @@ namespace MyOrganizer.Tests
                 Assert.True(File.Exists(DatabaseFile));
                 Assert.Empty(Get<ToolStripComboBox>(Open<frmMain>(), "cbCategories").Items);
             });
+            Assert.Empty(messages);
 
             var helper = new SQLiteHelper.SQLiteHelper();
             string[] names = Get<string[]>(typeof(frmMain), "dbColNames");
