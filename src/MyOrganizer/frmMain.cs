@@ -636,12 +636,14 @@ namespace MyOrganizer
         {
             this.Show();
             WindowState = FormWindowState.Normal;
+            ShowInTaskbar = true;
         }
 
         private void notifyIcon_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             this.Show();
             WindowState = FormWindowState.Normal;
+            ShowInTaskbar = true;
         }
 
         private void helpToolStripMenuItem1_Click(object sender, EventArgs e)
