@@ -99,6 +99,22 @@ namespace MyOrganizer.Tests
         }
 
         [Fact]
+        public void ShowMainWindowFromTheTrayPutsTheWindowBackOnTheTaskbar()
+        {
+            RunUi(() =>
+            {
+                frmMain main = Start();
+                // What minimizing does (no window manager here to minimize).
+                main.Hide();
+                main.ShowInTaskbar = false;
+                Click(main, "showMainWindowToolStripMenuItem");
+                Assert.True(main.Visible);
+                Assert.True(main.ShowInTaskbar);
+                Assert.Equal(FormWindowState.Normal, main.WindowState);
+            });
+        }
+
+        [Fact]
         public void SettingsDialogSavesWhatItShowsAndTheListAppliesIt()
         {
             AddCategory("Work");
