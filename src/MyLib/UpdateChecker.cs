@@ -7,8 +7,8 @@ namespace MyLib
 {
     internal class UpdateChecker
     {
-        private long AppVersion { get; set; }
-        private long OnlineVersion { get; set; }
+        private Version AppVersion { get; set; }
+        private Version OnlineVersion { get; set; }
         private string Changes { get; set; }
 
         public event EventHandler<string> updateAvilableEvent;
@@ -16,7 +16,7 @@ namespace MyLib
 
         public UpdateChecker()
         {
-            AppVersion = long.Parse(Application.ProductVersion.Replace(".", ""));
+            AppVersion = new Version(Application.ProductVersion);
         }
 
         public async void CheckForUpdates(string xmlFileURL)
@@ -34,7 +34,7 @@ namespace MyLib
                 {
                     if (node.Name == "CurrentVersion")
                     {
-                        OnlineVersion = long.Parse(node.InnerText.Replace(".", ""));
+                        OnlineVersion = new Version(node.InnerText);
                     }
                     if (node.Name == "Changes")
                     {

@@ -33,7 +33,7 @@ namespace MyLib
             string silent = silentUpdate.ToString();
             string startup = downloadOnStartup.ToString();
             string xmlURL = xmlFileURL;
-            string versionCheck = Application.ProductVersion.ToString().Replace(".", "");
+            string versionCheck = Application.ProductVersion.ToString();
             string appName = Application.ExecutablePath.ToString();
             var cmds = s + silent + cc + startup + cc + xmlURL + cc + versionCheck + cc + appName + s;
 

@@ -144,6 +144,8 @@ namespace MyOrganizer.Tests
         public void UpdateCheckSeesANewerVersionButNotAnEqualOneOrAnUnreachableServer()
         {
             Assert.Contains("Faster search", CheckForUpdates(UpdateXml("2014.3.22.1615")));
+            Assert.Contains("Faster search", CheckForUpdates(UpdateXml("2014.12.1.1614")));
+            Assert.Equal("none", CheckForUpdates(UpdateXml("2013.12.31.9999")));
             Assert.Equal("none", CheckForUpdates(UpdateXml("2014.3.22.1614")));
             Assert.Equal("none", CheckForUpdates("http://127.0.0.1:1/MyOrganizerInfo.xml"));
         }

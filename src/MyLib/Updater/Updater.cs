@@ -18,8 +18,8 @@ namespace MyLib.Updater
         public bool silentUpdate;
         public bool downloadOnStartup;
         private string DownloadLocation { get; set; }
-        public long AppVersion { get; set; }
-        private long OnlineVersion { get; set; }
+        public Version AppVersion { get; set; }
+        private Version OnlineVersion { get; set; }
         private string UpdateURL { get; set; }
         private string UpdateType { get; set; }
         private string Param { get; set; }
@@ -89,7 +89,7 @@ namespace MyLib.Updater
                 await Task.Run(() => xd.Load(xmlFileURL));
                 foreach (XmlElement item in xd.DocumentElement)
                 {
-                    if (item.Name == "CurrentVersion") { OnlineVersion = Int64.Parse(item.InnerText.Replace(".", "")); }
+                    if (item.Name == "CurrentVersion") { OnlineVersion = new Version(item.InnerText); }
                     if (item.Name == "URL") { UpdateURL = item.InnerText; }
                     if (item.Name == "UpdateType") { UpdateType = item.InnerText; ExtractTo = Path.Combine(Path.GetTempPath(), OnlineVersion.ToString()); DownloadLocation = Path.Combine(Path.GetTempPath(), OnlineVersion.ToString() + "." + UpdateType); }
                     if (item.Name == "Parameters") { Param = item.InnerText; }
@@ -356,7 +356,7 @@ namespace MyLib.Updater
                 updater.silentUpdate = bool.Parse(args[0]);
                 updater.downloadOnStartup = bool.Parse(args[1]);
                 updater.xmlFileURL = args[2];
-                updater.AppVersion = long.Parse(args[3]);
+                updater.AppVersion = new Version(args[3]);
                 updater.appExecutablePath = args[4];
             }
             if (updater.silentUpdate)
