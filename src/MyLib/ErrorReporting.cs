@@ -26,10 +26,10 @@ namespace MyLib
                 WebRequest.Create(query);
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
-                // The response is fetched only to send the request and is never read. An exception
-                // here is caught by the BackgroundWorker and, with no RunWorkerCompleted handler,
-                // goes unnoticed.
-                request.GetResponse();
+                // The response is fetched only to send the request, and closed unread so that its
+                // connection is free for the next request. An exception here is caught by the
+                // BackgroundWorker and, with no RunWorkerCompleted handler, goes unnoticed.
+                request.GetResponse().Close();
             });
             bgWorker.RunWorkerAsync();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -19,41 +20,43 @@ namespace MyOrganizer.Tests
     /// </summary>
     public class LibraryTests : AppTest
     {
-        /// <summary>Answers one HTTP request with 200 and keeps its text.</summary>
-        class OneRequestServer : IDisposable
+        /// <summary>Answers up to count HTTP requests with 200 and keeps their texts.</summary>
+        class RequestServer : IDisposable
         {
             readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             readonly IWebProxy proxy = WebRequest.DefaultWebProxy;
-            readonly Task<string> request;
+            readonly BlockingCollection<string> requests = new BlockingCollection<string>();
 
-            public OneRequestServer()
+            public RequestServer(int count = 1)
             {
                 listener.Start();
                 WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
-                request = Task.Run(() =>
+                Task.Run(() =>
                 {
-                    using (TcpClient client = listener.AcceptTcpClient())
-                    {
-                        NetworkStream stream = client.GetStream();
-                        var text = new StringBuilder();
-                        var buffer = new byte[4096];
-                        while (!text.ToString().Contains("\r\n\r\n"))
-                            text.Append(Encoding.ASCII.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length)));
-                        byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
-                        stream.Write(answer, 0, answer.Length);
-                        return Uri.UnescapeDataString(text.ToString().Replace('+', ' '));
-                    }
+                    for (int i = 0; i < count; i++)
+                        using (TcpClient client = listener.AcceptTcpClient())
+                        {
+                            NetworkStream stream = client.GetStream();
+                            var text = new StringBuilder();
+                            var buffer = new byte[4096];
+                            while (!text.ToString().Contains("\r\n\r\n"))
+                                text.Append(Encoding.ASCII.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length)));
+                            byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+                            stream.Write(answer, 0, answer.Length);
+                            requests.Add(Uri.UnescapeDataString(text.ToString().Replace('+', ' ')));
+                        }
                 });
             }
 
+            /// <summary>The next request, or null when none comes within 20 seconds.</summary>
             public string Request
             {
-                get { return request.Wait(20000) ? request.Result : null; }
+                get { string request; return requests.TryTake(out request, 20000) ? request : null; }
             }
 
             public bool Received
             {
-                get { return request.IsCompleted; }
+                get { return requests.Count > 0; }
             }
 
             public void Dispose()
@@ -73,7 +76,7 @@ namespace MyOrganizer.Tests
         [Fact]
         public void FeedbackPostsTheReportTypeCommentNameAndEmail()
         {
-            using (var server = new OneRequestServer())
+            using (var server = new RequestServer())
             {
                 RunUi(() =>
                 {
@@ -95,7 +98,7 @@ namespace MyOrganizer.Tests
         [Fact]
         public void FeedbackWithoutACommentAsksForOne()
         {
-            using (var server = new OneRequestServer())
+            using (var server = new RequestServer())
             {
                 RunUi(() =>
                 {
@@ -117,7 +120,7 @@ namespace MyOrganizer.Tests
             try { throw new InvalidOperationException("Disk full"); }
             catch (Exception ex) { error = ex; }
 
-            using (var server = new OneRequestServer())
+            using (var server = new RequestServer())
             {
                 RunUi(() => ErrorReporting.Report(new ThreadExceptionEventArgs(error)));
                 string request = server.Request;
@@ -126,6 +129,34 @@ namespace MyOrganizer.Tests
                 Assert.Contains("ErrorReportShowsTheMessageThenPostsTheDetails", request);
             }
             Assert.Equal(new[] { "Error" }, messages);
+        }
+
+        [Fact]
+        public void EveryFeedbackAndErrorReportOfARunIsPosted()
+        {
+            using (var server = new RequestServer(6))
+            {
+                RunUi(() =>
+                {
+                    for (int i = 1; i <= 3; i++)
+                    {
+                        var feedback = new frmFeedback();
+                        feedback.Show();
+                        Get<PromptTextBox>(feedback, "txtComment").Text = "Note " + i;
+                        Click(feedback, "btnSend");
+                        PumpUntil(() => feedback.IsDisposed);
+                    }
+                });
+                for (int i = 1; i <= 3; i++)
+                    Assert.Contains("arg2=Note " + i, server.Request);
+
+                for (int i = 1; i <= 3; i++)
+                {
+                    try { throw new InvalidOperationException("Error " + i); }
+                    catch (Exception ex) { RunUi(() => ErrorReporting.Report(new ThreadExceptionEventArgs(ex))); }
+                    Assert.Contains("arg2=Error " + i, server.Request);
+                }
+            }
         }
 
         static string CheckForUpdates(string xmlFileUrl)

@@ -110,7 +110,7 @@ namespace MyLib.Forms
                 WebRequest.Create(query);
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
-                request.GetResponse();
+                request.GetResponse().Close();
 
                 // Success and failure both travel through ReportProgress, and the handler tells
                 // them apart by the "Error" prefix.
