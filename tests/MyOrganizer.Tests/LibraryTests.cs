@@ -198,6 +198,26 @@ namespace MyOrganizer.Tests
         }
 
         [Fact]
+        public void AboutNoToANewerVersionEndsTheProgram()
+        {
+            string xml = UpdateXml("2014.12.1.1614");
+            messageAnswer = DialogResult.No;
+            bool ended = true;
+            RunUi(() =>
+            {
+                var program = new Startup();
+                Open<frmMain>().BeginInvoke(new Action(() => new frmAbout(xml).ShowDialog()));
+                var timeout = new System.Windows.Forms.Timer { Interval = 20000 };
+                timeout.Tick += (s, e) => { ended = false; Application.ExitThread(); };
+                timeout.Start();
+                Application.Run(program);
+                timeout.Stop();
+            });
+            Assert.True(ended);
+            Assert.Equal(new[] { "Update Available" }, messages);
+        }
+
+        [Fact]
         public void CheckForUpdatesCompilesTheUpdaterFromItsResourceSource()
         {
             string updater = Path.Combine(Path.GetTempPath(), "MyOrganizer_Updater.exe");

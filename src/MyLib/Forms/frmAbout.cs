@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace MyLib.Forms
@@ -42,7 +43,12 @@ namespace MyLib.Forms
             if (MessageBox.Show(text, "Update Available", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 UpdateCreator.CreateUpdater(xmlFileUrl, true, false);
             else
+            {
                 Application.Exit();
+                // Under Mono the quit that Exit posts ends only this dialog's message loop, so the
+                // exit is posted again, to run in the program's loop once the dialog has returned.
+                SynchronizationContext.Current.Post(state => Application.Exit(), null);
+            }
         }
 
         private void btnOK_Click(object sender, EventArgs e)
