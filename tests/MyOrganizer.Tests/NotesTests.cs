@@ -215,6 +215,21 @@ namespace MyOrganizer.Tests
         }
 
         [Fact]
+        public void ClosingTheSearchResultsLeavesTheMainWindowOpen()
+        {
+            AddCategory("Home");
+            AddNote("Home", "Dentist", "01:02:03 - 04-05-2006", "", "call the dentist");
+            RunUi(() =>
+            {
+                frmMain main = Start();
+                Get<ToolStripPromptTextBox>(main, "txtSearch").Text = "dentist";
+                Click(main, "btnSearch");
+                Open<frmSearch>().Close();
+                Assert.False(main.IsDisposed);
+            });
+        }
+
+        [Fact]
         public void SearchRefusesShortInputAndSaysWhenNothingMatches()
         {
             AddCategory("Work");

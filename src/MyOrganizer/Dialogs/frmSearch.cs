@@ -47,11 +47,12 @@ namespace MyOrganizer.Dialogs
 
         private void frmSearch_FormClosed(object sender, FormClosedEventArgs e)
         {
-            // Ends the application when no more than one form is still listed as open.
-            if (Application.OpenForms.Count <= 1)
-            {
-                Application.Exit();
-            }
+            // Ends the application when no other form is still open. Under Mono this form is no
+            // longer listed in OpenForms here, so the other forms are looked for, not counted.
+            foreach (Form form in Application.OpenForms)
+                if (form != this)
+                    return;
+            Application.Exit();
         }
 
         protected override void Dispose(bool disposing)
