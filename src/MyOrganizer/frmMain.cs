@@ -173,6 +173,9 @@ namespace MyOrganizer
         private void frmMain_FormClosed(object sender, FormClosedEventArgs e)
         {
             Settings s = new Settings();
+            // Hidden while the message loop still runs: under Mono a tray icon still showing at
+            // exit is hidden again by its finalizer, which then waits forever for the X server.
+            notifyIcon.Visible = false;
             if (reminders.Visible)
                 reminders.Close();
             // The index is saved only when restoring the last category is turned on, matching the
@@ -438,7 +441,7 @@ namespace MyOrganizer
             // Escape ends the whole application.
             if (e.KeyCode == Keys.Escape)
             {
-                Application.Exit();
+                exitToolStripMenuItem_Click(sender, e);
             }
             if (e.KeyCode == Keys.Delete)
             {
@@ -588,6 +591,9 @@ namespace MyOrganizer
         #region Main menu
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Closing this window first runs frmMain_FormClosed, which Mono's Application.Exit
+            // skips; Application.Exit then closes the other windows.
+            Close();
             Application.Exit();
         }
 

@@ -115,6 +115,31 @@ namespace MyOrganizer.Tests
         }
 
         [Fact]
+        public void ExitFromTheTrayRemembersTheOpenCategoryAndTakesTheIconAway()
+        {
+            AddCategory("Home");
+            AddCategory("Work");
+            new Settings().LoadLastCategory = true;
+            RunUi(() =>
+            {
+                frmMain main = Start();
+                // What minimizing does (no window manager here to minimize).
+                main.Hide();
+                main.ShowInTaskbar = false;
+                var icon = Get<NotifyIcon>(main, "notifyIcon");
+                icon.Visible = true;
+                Get<ToolStripComboBox>(main, "cbCategories").SelectedIndex = 1;
+                Click(main, "exitToolStripMenuItem1");
+                Assert.True(main.IsDisposed);
+                Assert.False(icon.Visible);
+                // Takes the quits that Application.Exit posted, one each DoEvents, so that no later
+                // dialog's message loop ends on them.
+                PumpUntil(() => false, 500);
+            });
+            Assert.Equal(1, new Settings().Category);
+        }
+
+        [Fact]
         public void SettingsDialogSavesWhatItShowsAndTheListAppliesIt()
         {
             AddCategory("Work");
