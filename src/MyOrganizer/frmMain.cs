@@ -126,6 +126,11 @@ namespace MyOrganizer
             // same category while the table list keeps its order.
             if (new Settings().LoadLastCategory)
                 cbCategories.SelectedIndex = new Settings().Category;
+            // Minimizing takes the window off the taskbar, which recreates it: Mono hangs when that
+            // happens while the window is first shown, and raises Load again for each new window,
+            // so this is done once, after the first show.
+            if (new Settings().minimizeOnStartup)
+                BeginInvoke(new Action(() => this.WindowState = FormWindowState.Minimized));
             base.OnShown(e);
         }
 
@@ -137,11 +142,6 @@ namespace MyOrganizer
             // The backup runs before anything is read from the database.
             if (s.backupOnStartup)
                 BackupManager.backup();
-            if (s.minimizeOnStartup)
-            {
-                this.WindowState = FormWindowState.Minimized;
-            }
-
             loadCats();
             if (s.showReminders)
             {

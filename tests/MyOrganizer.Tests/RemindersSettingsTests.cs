@@ -1,7 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using MyLib;
@@ -112,6 +114,33 @@ namespace MyOrganizer.Tests
                 Assert.True(main.ShowInTaskbar);
                 Assert.Equal(FormWindowState.Normal, main.WindowState);
             });
+        }
+
+        [Fact]
+        public void StartMinimizedHidesTheWindowInTheTrayAndShowMainWindowBringsItBack()
+        {
+            new Settings().minimizeOnStartup = true;
+            // A window manager, which does the minimizing.
+            Process windowManager = Process.Start("openbox");
+            Thread.Sleep(2000);
+            try
+            {
+                RunUi(() =>
+                {
+                    frmMain main = Start();
+                    PumpUntil(() => !main.Visible);
+                    Assert.False(main.Visible);
+                    Assert.True(Get<NotifyIcon>(main, "notifyIcon").Visible);
+                    Click(main, "showMainWindowToolStripMenuItem");
+                    PumpUntil(() => !main.Visible, 3000);
+                    Assert.True(main.Visible);
+                    Assert.Equal(FormWindowState.Normal, main.WindowState);
+                });
+            }
+            finally
+            {
+                windowManager.Kill();
+            }
         }
 
         [Fact]
