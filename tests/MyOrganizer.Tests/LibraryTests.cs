@@ -212,6 +212,8 @@ namespace MyOrganizer.Tests
                 timeout.Start();
                 Application.Run(program);
                 timeout.Stop();
+                // Runs what the exit left queued, so that it ends nothing of a later test.
+                PumpUntil(() => false, 500);
             });
             Assert.True(ended);
             Assert.Equal(new[] { "Update Available" }, messages);
