@@ -126,22 +126,26 @@ namespace MyOrganizer
             // same category while the table list keeps its order.
             if (new Settings().LoadLastCategory)
                 cbCategories.SelectedIndex = new Settings().Category;
-            // Minimizing takes the window off the taskbar, which recreates it: Mono hangs when that
-            // happens while the window is first shown, and raises Load again for each new window,
-            // so this is done once, after the first show.
-            if (new Settings().minimizeOnStartup)
-                BeginInvoke(new Action(() => this.WindowState = FormWindowState.Minimized));
             base.OnShown(e);
         }
 
         private void frmMain_Load(object sender, EventArgs e)
         {
-
+            // Mono raises Load again each time the window is recreated, as restoring it from the
+            // tray does; what follows is for the first show only.
+            Load -= frmMain_Load;
             txtSearch.SetPromtText();
             Settings s = new Settings();
             // The backup runs before anything is read from the database.
             if (s.backupOnStartup)
                 BackupManager.backup();
+            if (s.minimizeOnStartup)
+            {
+                // Minimizing takes the window off the taskbar, which recreates it; Mono hangs when
+                // that happens while the window is first shown, so it waits until then.
+                BeginInvoke(new Action(() => this.WindowState = FormWindowState.Minimized));
+            }
+
             loadCats();
             if (s.showReminders)
             {

@@ -101,11 +101,15 @@ namespace MyOrganizer.Tests
         }
 
         [Fact]
-        public void ShowMainWindowFromTheTrayPutsTheWindowBackOnTheTaskbar()
+        public void ShowMainWindowFromTheTrayPutsTheWindowBackOnTheTaskbarWithItsCategory()
         {
+            AddCategory("Home");
+            AddCategory("Work");
             RunUi(() =>
             {
                 frmMain main = Start();
+                var categories = Get<ToolStripComboBox>(main, "cbCategories");
+                categories.SelectedIndex = 1;
                 // What minimizing does (no window manager here to minimize).
                 main.Hide();
                 main.ShowInTaskbar = false;
@@ -113,6 +117,7 @@ namespace MyOrganizer.Tests
                 Assert.True(main.Visible);
                 Assert.True(main.ShowInTaskbar);
                 Assert.Equal(FormWindowState.Normal, main.WindowState);
+                Assert.Equal("Work", categories.SelectedItem);
             });
         }
 
