@@ -4,6 +4,7 @@ using System.IO;
 using System.Xml;
 using System.Linq;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace MyOrganizer
@@ -149,13 +150,12 @@ namespace MyOrganizer
         {
             get
             {
-                // Parsed with the current culture, so a value saved under one decimal separator
-                // may not parse under another.
-                return double.Parse(LoadNode(SettingsElements[0]).ToString());
+                // Read and written with a dot whatever the culture, like the default "1.0".
+                return double.Parse(LoadNode(SettingsElements[0]).ToString(), CultureInfo.InvariantCulture);
             }
             set
             {
-                SaveNode(SettingsElements[0], value.ToString());
+                SaveNode(SettingsElements[0], value.ToString(CultureInfo.InvariantCulture));
             }
         }
         public string RemindersPosition

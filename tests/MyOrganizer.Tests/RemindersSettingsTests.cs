@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -181,10 +182,20 @@ namespace MyOrganizer.Tests
             AddNote("Work", "B", "01:02:03 - 04-05-2006", "", "b");
             RunUi(() =>
             {
-                frmMain main = Start();
-                Click(main, "btnSettings");
-                Assert.True(Notes(main).GridLines);
-                Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), Notes(main).Items[1].BackColor.ToArgb());
+                // A culture whose decimal separator is a comma reads the settings the same.
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    frmMain main = Start();
+                    Click(main, "btnSettings");
+                    Assert.True(Notes(main).GridLines);
+                    Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), Notes(main).Items[1].BackColor.ToArgb());
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
             }, Dialog.Of<frmSettings>(dialog =>
             {
                 Assert.Equal(100, Get<NumericUpDown>(dialog, "nudOpacity").Value);

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 
@@ -175,7 +176,7 @@ namespace MyOrganizer.Dialogs
 
             // Checks the menu item whose value matches the stored opacity, from "0.1" to "1". Any
             // other value checks no item, but Opacity is still applied.
-            switch (setting.opacity.ToString())
+            switch (setting.opacity.ToString(CultureInfo.InvariantCulture))
             {
                 case "0.1":
                     opacity10.Checked = true;
@@ -321,8 +322,8 @@ namespace MyOrganizer.Dialogs
 
 
 
-                Opacity = double.Parse(str2);
-                setting.opacity = double.Parse(str2);
+                Opacity = double.Parse(str2, CultureInfo.InvariantCulture);
+                setting.opacity = double.Parse(str2, CultureInfo.InvariantCulture);
             }
 
 
@@ -332,8 +333,8 @@ namespace MyOrganizer.Dialogs
                 // Three digits, only "%100", becomes "1.0".
                 string str2 = str[0].ToString() + "." + str[1].ToString();
 
-                Opacity = double.Parse(str2);
-                setting.opacity = double.Parse(str2);
+                Opacity = double.Parse(str2, CultureInfo.InvariantCulture);
+                setting.opacity = double.Parse(str2, CultureInfo.InvariantCulture);
             }
 
 
