@@ -127,7 +127,8 @@ namespace SQLiteHelper
     /// <summary>
     /// Holds one shared connection and reader. Every public method that fails for any reason asks
     /// for a password and calls itself again, so repeated failures keep asking until the dialog is
-    /// cancelled.
+    /// cancelled. Cancelled, a wrong or missing password gives up quietly; any other error is
+    /// thrown on to the caller.
     /// </summary>
     public class SQLiteHelper
     {
@@ -156,10 +157,10 @@ namespace SQLiteHelper
             }
 
             // A null password opens without one; an empty string still takes this branch and adds
-            // an empty Password= entry.
+            // an empty Password= entry. The builder quotes a password that holds ; or =.
             if (Password != null)
             {
-                DataBaseConnnection.ConnectionString = "Data Source=" + DatabaseFile + ";Version=3; Password=" + Password + ";";
+                DataBaseConnnection.ConnectionString = new SQLiteConnectionStringBuilder { DataSource = DatabaseFile, Version = 3, Password = Password }.ToString();
                 DataBaseConnnection.Open();
             }
 
@@ -205,10 +206,10 @@ namespace SQLiteHelper
             {
                 SetConnection();
 
-                // The table name is bracketed and escaped here, unlike the second overload, which
-                // strips characters instead. Every table gets an ID autoincrement key ahead of its
+                // The table name is purified as in the second overload and every other method, so
+                // they reach the same table. Every table gets an ID autoincrement key ahead of its
                 // own columns.
-                string str = "CREATE TABLE IF NOT EXISTS [" + EscapeName(table.Name) + "] ([ID] INTEGER NOT NULL PRIMARY KEY AUTOINCREMENT, ";
+                string str = "CREATE TABLE IF NOT EXISTS [" + RemoveSpecialCharacters(table.Name) + "] ([ID] INTEGER NOT NULL PRIMARY KEY AUTOINCREMENT, ";
                 StringBuilder sb = new StringBuilder();
                 sb.Append(str);
                 foreach (ColumnProperties col in table.Columns)
@@ -216,7 +217,7 @@ namespace SQLiteHelper
                     string is_null = "";
                     if (col.AllowNull) { is_null = "NULL"; } else { is_null = "NOT NULL"; }
 
-                    sb.Append("[" + EscapeName(col.Name) + "] " + col.DataType + " " + is_null + ", ");
+                    sb.Append(EscapeName(col.Name) + " " + col.DataType + " " + is_null + ", ");
                 }
                 // Drops the trailing ", " left by the loop; with no columns this removes ", " from
                 // the ID definition instead, which still gives a valid statement.
@@ -226,16 +227,18 @@ namespace SQLiteHelper
                 cmd.ExecuteNonQuery();
                 DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // Any failure, not just a wrong password, lands here and prompts; cancelling gives
-                // up without telling the caller.
+                // up, and throws an error that is not a password error on to the caller.
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
                 {
                     Password = frmPassword.txtPass.Text;
                     CreateTable(table);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
         }
         #endregion
@@ -258,7 +261,7 @@ namespace SQLiteHelper
                     string is_null = "";
                     if (allowNulls[i]) { is_null = "NULL"; } else { is_null = "NOT NULL"; }
                     
-                    sb.Append("[" + EscapeName(columnNames[i]) + "] " + dbTypes[i] + " " + is_null + ", ");
+                    sb.Append(EscapeName(columnNames[i]) + " " + dbTypes[i] + " " + is_null + ", ");
                 }
                 // Same trailing-separator trim as above; columnNames, allowNulls and dbTypes must
                 // be the same length or the loop indexes out of range.
@@ -268,7 +271,7 @@ namespace SQLiteHelper
                 cmd.ExecuteNonQuery();
                 DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -276,6 +279,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     CreateTable(tableName, columnNames, allowNulls, dbTypes);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
         }
         #endregion
@@ -288,7 +293,7 @@ namespace SQLiteHelper
             {
                 SetConnection();
 
-                SQLiteCommand cmd = new SQLiteCommand("DROP TABLE IF EXISTS [" + EscapeName(tableName) + "]", DataBaseConnnection);
+                SQLiteCommand cmd = new SQLiteCommand("DROP TABLE IF EXISTS " + EscapeName(tableName), DataBaseConnnection);
                 cmd.ExecuteNonQuery();
 
                 // VACUUM rebuilds the file so the space freed by the drop is reclaimed.
@@ -296,7 +301,7 @@ namespace SQLiteHelper
                 cmd2.ExecuteNonQuery();
                 DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -304,6 +309,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     DeleteTable(tableName);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
         }
 
@@ -330,7 +337,7 @@ namespace SQLiteHelper
                 }
                 DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -338,6 +345,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     TableNames = GetTableNames();
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
             return TableNames;
         }
@@ -375,8 +384,10 @@ namespace SQLiteHelper
                     // through Add.
                     col.Add(dataReader[1].ToString(), (dbDataTypes)Enum.Parse(typeof(dbDataTypes), dataReader[2].ToString()), AllowNull, dataReader[0].ToString());
                 }
+                // The connection stays open: CreateEntry builds its command on it between calls.
+                dataReader.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 var frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -384,6 +395,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     col = GetColumnsFromTableName(tableName);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
             return col;
         }
@@ -405,8 +418,10 @@ namespace SQLiteHelper
                 {
                     columns.Add(dataReader[1].ToString());
                 }
+                dataReader.Close();
+                DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 var frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -414,6 +429,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     columns = GetColumnNamesFromTableName(tableName);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
             return columns;
         }
@@ -433,13 +450,13 @@ namespace SQLiteHelper
                 SetConnection();
 
                 StringBuilder sb = new StringBuilder();
-                // Column names are added unquoted and unfiltered, so each one has to be a plain
-                // identifier that is also valid inside a parameter name.
+                // Column names are quoted, and their parameters take the purified name, so a name
+                // may hold a space as CreateTable allows.
                 sb.Append("insert into " + tableName + " (");
 
                 foreach (string colName in entryList.ColumnNames)
                 {
-                    sb.Append(colName + ", ");
+                    sb.Append(EscapeName(colName) + ", ");
                 }
                 sb.Remove(sb.Length - 2, 2);
                 sb.Append(")");
@@ -447,7 +464,7 @@ namespace SQLiteHelper
 
                 foreach (string colName in entryList.ColumnNames)
                 {
-                    sb.Append("@" + colName + ", ");
+                    sb.Append("@" + RemoveSpecialCharacters(colName) + ", ");
                 }
                 sb.Remove(sb.Length - 2, 2);
                 sb.Append(")");
@@ -457,12 +474,12 @@ namespace SQLiteHelper
                 {
                     // Values are bound by name with their given DbType, so the three lists in
                     // entryList must line up by index.
-                    cmd.Parameters.Add("@" + entryList.ColumnNames[i], entryList.DbTypes[i]).Value = entryList.Contents[i];
+                    cmd.Parameters.Add("@" + RemoveSpecialCharacters(entryList.ColumnNames[i]), entryList.DbTypes[i]).Value = entryList.Contents[i];
                 }
                 cmd.ExecuteNonQuery();
                 DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -470,6 +487,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     CreateEntry(tableName, entryList);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
         }
         #endregion
@@ -489,7 +508,7 @@ namespace SQLiteHelper
 
                 foreach (ColumnProperties col in GetColumnsFromTableName(tableName))
                 {
-                    sb.Append(col.Name + ", ");
+                    sb.Append(EscapeName(col.Name) + ", ");
                 }
                 sb.Remove(sb.Length - 2, 2);
                 sb.Append(")");
@@ -497,7 +516,7 @@ namespace SQLiteHelper
 
                 foreach (ColumnProperties col in GetColumnsFromTableName(tableName))
                 {
-                    sb.Append("@" + col.Name + ", ");
+                    sb.Append("@" + RemoveSpecialCharacters(col.Name) + ", ");
                 }
                 sb.Remove(sb.Length - 2, 2);
                 sb.Append(")");
@@ -514,12 +533,12 @@ namespace SQLiteHelper
                 // SetConnection; the command built above still uses that same connection object.
                 for (int i = 0; i < GetColumnsFromTableName(tableName).Count; i++)
                 {
-                    cmd.Parameters.Add("@" + coldResult[i], DbType.Object).Value = content[i];
+                    cmd.Parameters.Add("@" + RemoveSpecialCharacters(coldResult[i]), DbType.Object).Value = content[i];
                 }
                 cmd.ExecuteNonQuery();
                 DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -527,6 +546,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     CreateEntry(tableName, content);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
         }
         #endregion
@@ -537,10 +558,6 @@ namespace SQLiteHelper
             //=====Purify the name =====//
             tableName = RemoveSpecialCharacters(tableName);
             columnName = RemoveSpecialCharacters(columnName);
-            // The match value is filtered like a name, so any character other than letters,
-            // digits, dots and underscores is removed before comparing, and a value that held such
-            // characters will not match.
-            eQuals = RemoveSpecialCharacters(eQuals);
 
             //=====If the database is password protected enter it=====//
             try
@@ -555,7 +572,7 @@ namespace SQLiteHelper
                 cmd2.ExecuteNonQuery();
                 DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -563,6 +580,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     DeleteEntry(tableName, columnName, eQuals);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
         }
 
@@ -572,7 +591,6 @@ namespace SQLiteHelper
             //=====Purify the name =====//
             tableName = RemoveSpecialCharacters(tableName);
             columnName = RemoveSpecialCharacters(columnName);
-            eQuals = RemoveSpecialCharacters(eQuals);
 
             //=====If the database is password protected enter it=====//
             try
@@ -584,23 +602,23 @@ namespace SQLiteHelper
 
                 foreach (string colName in entryList.ColumnNames)
                 {
-                    sb.Append(colName + "=@" + colName + ", ");
+                    sb.Append(EscapeName(colName) + "=@" + RemoveSpecialCharacters(colName) + ", ");
                 }
                 sb.Remove(sb.Length - 2, 2);
                 sb.Append(" ");
-                // The match value is put in quotes rather than bound; the filtering above leaves
-                // no quote characters in it.
-                sb.Append(" WHERE " + columnName + "='" + eQuals + "'");
+                // The match value is bound as it is, like the new values.
+                sb.Append(" WHERE " + columnName + "=@eQuals");
 
                 SQLiteCommand cmd = new SQLiteCommand(sb.ToString(), DataBaseConnnection);
                 for (int i = 0; i < entryList.ColumnNames.Count; i++)
                 {
-                    cmd.Parameters.Add("@" + entryList.ColumnNames[i], entryList.DbTypes[i]).Value = entryList.Contents[i];
+                    cmd.Parameters.Add("@" + RemoveSpecialCharacters(entryList.ColumnNames[i]), entryList.DbTypes[i]).Value = entryList.Contents[i];
                 }
+                cmd.Parameters.Add("@eQuals", DbType.Object).Value = eQuals;
                 cmd.ExecuteNonQuery();
                 DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -608,6 +626,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     UpdateEntry(tableName, entryList, columnName, eQuals);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
         }
 
@@ -639,8 +659,10 @@ namespace SQLiteHelper
                     }
                     listWithNames.Add(listWithName);
                 }
+                dataReader.Close();
+                DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -648,6 +670,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     listWithNames = GetEntries(tableName);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
             return listWithNames;
         }
@@ -666,7 +690,7 @@ namespace SQLiteHelper
                         listWithNames.Add(col);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     frmPassword frmPassword = new frmPassword();
                     if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -676,6 +700,8 @@ namespace SQLiteHelper
                         // gathered so far, so the result holds no duplicates.
                         return GetAllEntries();
                     }
+                    else if (!IsPasswordError(ex))
+                        throw;
                 }
             }
             return listWithNames;
@@ -695,13 +721,11 @@ namespace SQLiteHelper
             {
                 foreach (string name in GetTableNames())
                 {
-                    if (name != "sqlite_sequence")
+                    // Tables without the named column are left out; a query on them would throw.
+                    if (name != "sqlite_sequence" && GetColumnNamesFromTableName(name).Exists(c => c.Equals(purifiedString, StringComparison.OrdinalIgnoreCase)))
                     {
                         SetConnection();
-                        // Tables whose names contain characters the column filter would strip are
-                        // queried unquoted; a table without the named column makes the query throw
-                        // and sends control to the password prompt.
-                        SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM " + name + " WHERE " + purifiedString + " LIKE @searchKey", DataBaseConnnection);
+                        SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM " + EscapeName(name) + " WHERE " + purifiedString + " LIKE @searchKey", DataBaseConnnection);
                         // Wrapped in % so it matches anywhere in the value; an empty keyword
                         // matches every row in which the column is not null.
                         cmd.Parameters.Add("@searchKey", DbType.String).Value = "%" + purifiedString2 + "%";
@@ -724,8 +748,9 @@ namespace SQLiteHelper
                         }
                     }
                 }
+                DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -733,6 +758,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     listWithNames = SearchDatabase(columnName, searchKeyWord);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
             return listWithNames;
         }
@@ -758,8 +785,8 @@ namespace SQLiteHelper
                         if (tableName != "sqlite_sequence")
                         {
                             SetConnection();
-                            // Searches one column at a time.
-                            SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM " + tableName + " WHERE " + columnName + " LIKE @searchKey", DataBaseConnnection);
+                            // Searches one column at a time; the names are quoted, as they may hold a space.
+                            SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM " + EscapeName(tableName) + " WHERE " + EscapeName(columnName) + " LIKE @searchKey", DataBaseConnnection);
                             cmd.Parameters.Add("@searchKey", DbType.String).Value = "%" + purifiedSearchKeyWord + "%";
                             dataReader = cmd.ExecuteReader();
 
@@ -782,8 +809,9 @@ namespace SQLiteHelper
                         }
                     }
                 }
+                DataBaseConnnection.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 frmPassword frmPassword = new frmPassword();
                 if (frmPassword.ShowDialog() == DialogResult.OK)
@@ -791,6 +819,8 @@ namespace SQLiteHelper
                     Password = frmPassword.txtPass.Text;
                     listWithNames = SearchDatabase(searchKeyWord);
                 }
+                else if (!IsPasswordError(ex))
+                    throw;
             }
             return listWithNames;
         }
@@ -814,11 +844,19 @@ namespace SQLiteHelper
             return sb.ToString();
         }
 
-        //=====Escape a name so it can be used inside [ ] brackets=====//
+        //=====A wrong or missing password makes SQLite take the file for no database=====//
+        static bool IsPasswordError(Exception error)
+        {
+            SQLiteException sqliteError = error as SQLiteException;
+            return sqliteError != null && sqliteError.ResultCode == SQLiteErrorCode.NotADb;
+        }
+
+        //=====Quote a name so it can be used as an identifier=====//
         static string EscapeName(string name)
         {
-            // Doubling ] is how a ] is written inside a [bracketed] SQLite identifier.
-            return name == null ? null : name.Replace("]", "]]");
+            // Doubling " is how a " is written inside a "quoted" SQLite identifier; [brackets] have
+            // no escape.
+            return name == null ? null : "\"" + name.Replace("\"", "\"\"") + "\"";
         }
     }
 }

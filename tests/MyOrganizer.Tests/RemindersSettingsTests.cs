@@ -222,7 +222,7 @@ namespace MyOrganizer.Tests
             AddCategory("Work");
             RunUi(() => Click(Start(), "btnSettings"), Dialog.Of<frmSettings>(dialog =>
             {
-                Get<TextBox>(dialog, "txtPassword").Text = "secret";
+                Get<TextBox>(dialog, "txtPassword").Text = "se;cr=et";
                 Click(dialog, "btnOK");
             }));
             byte[] head = new byte[16];
@@ -240,7 +240,7 @@ namespace MyOrganizer.Tests
             int prompts = 0;
             Action<frmPassword> answer = prompt =>
             {
-                prompt.txtPass.Text = prompts++ == 0 ? "wrong" : "secret";
+                prompt.txtPass.Text = prompts++ == 0 ? "wrong" : "se;cr=et";
                 Click(prompt, "btnOK");
             };
             RunUi(() => Assert.Equal(new[] { "Work" }, fresh.GetTableNames()), Dialog.Of(answer), Dialog.Of(answer));
@@ -270,20 +270,45 @@ namespace MyOrganizer.Tests
         }
 
         [Fact]
-        public void HelperCreatesATableFromAColumnListAndSearchesOneColumn()
+        public void HelperCreatesATableFromAColumnListAndSearchesIt()
         {
-            var table = new Table { Name = "Contacts" };
-            table.Columns.Add("Person");
-            table.Columns.Add("Age", dbDataTypes.INTEGER, false);
-            table.Columns.Add("Phone", dbDataTypes.String);
-            helper.CreateTable(table);
-            helper.CreateEntry("Contacts", new object[] { null, "Ann Lee", 30, "555 0100" });
-            helper.CreateEntry("Contacts", new object[] { null, "Bob", 41, "Ann's brother" });
+            // A prompt is cancelled, so that a failing call throws instead of waiting.
+            RunUi(() =>
+            {
+                var table = new Table { Name = "My Contacts" };
+                table.Columns.Add("Person");
+                table.Columns.Add("Age", dbDataTypes.INTEGER, false);
+                table.Columns.Add("Phone Number", dbDataTypes.String);
+                helper.CreateTable(table);
+                // A table without the Person column.
+                AddCategory("Work");
+                helper.CreateEntry("My Contacts", new object[] { null, "Ann Lee", 30, "555 0100" });
+                helper.CreateEntry("My Contacts", new object[] { null, "Bob", 41, "Ann's brother" });
 
-            var columns = helper.GetColumnsFromTableName("Contacts").Select(c => c.Name + " " + c.DataType + " " + c.AllowNull);
-            Assert.Equal(new[] { "ID INTEGER False", "Person VARCHAR True", "Age INTEGER False", "Phone String True" }, columns);
-            ListWithName found = helper.SearchDatabase("Person", "Ann").Single();
-            Assert.Equal(new[] { "Contacts", "Ann Lee" }, new[] { found.TableName, found.SubItems[0] });
+                var columns = helper.GetColumnsFromTableName("My Contacts").Select(c => c.Name + " " + c.DataType + " " + c.AllowNull);
+                Assert.Equal(new[] { "ID INTEGER False", "Person VARCHAR True", "Age INTEGER False", "Phone Number String True" }, columns);
+                ListWithName found = helper.SearchDatabase("Person", "Ann").Single();
+                Assert.Equal(new[] { "MyContacts", "Ann Lee" }, new[] { found.TableName, found.SubItems[0] });
+                Assert.Equal("Bob", helper.SearchDatabase("brother").Single().SubItems[0]);
+            }, Dialog.Of<frmPassword>(prompt => Click(prompt, "btnCancel")));
+        }
+
+        [Fact]
+        public void HelperMatchesRowsOnTheWholeValueAndThrowsAnErrorThatIsNoPasswordError()
+        {
+            AddCategory("Work");
+            AddNote("Work", "Call Ann", "01:02:03 - 04-05-2006", "", "a");
+            AddNote("Work", "Mail", "01:02:03 - 04-05-2006", "", "b");
+            var entry = new EntryList();
+            entry.Add("Reminder", System.Data.DbType.String, "2030-01-02 03:04");
+            helper.UpdateEntry("Work", entry, "Name", "Call Ann");
+            Assert.Equal("2030-01-02 03:04", helper.GetEntries("Work")[0].SubItems[3]);
+            helper.DeleteEntry("Work", "Name", "Call Ann");
+            Assert.Equal(new[] { "Mail" }, helper.GetEntries("Work").Select(n => n.SubItems[0]));
+
+            // A note without a name breaks the column's NOT NULL; Cancel on the prompt gives it back.
+            RunUi(() => Assert.ThrowsAny<Exception>(() => AddNote("Work", null, "01:02:03 - 04-05-2006", "", "c")),
+                Dialog.Of<frmPassword>(prompt => Click(prompt, "btnCancel")));
         }
 
         [Fact]
