@@ -52,6 +52,7 @@ namespace MyLib
                     if (CommandExecuted != null)
                         CommandExecuted(this, process.ExitCode);
                 }
+                process.Dispose();
             });
 
             bgWorker.RunWorkerAsync();
@@ -102,6 +103,7 @@ namespace MyLib
                     if (CommandExecuted != null)
                         CommandExecuted(this, process.ExitCode);
                 }
+                process.Dispose();
             });
 
             bgWorker.RunWorkerAsync();

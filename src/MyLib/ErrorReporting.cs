@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Net;
@@ -20,7 +22,7 @@ namespace MyLib
             bgWorker.DoWork += new DoWorkEventHandler((sender, e) =>
             {
                 string appVersion = Application.ProductName.ToString() + " v" + Application.ProductVersion.ToString();
-                string query = "http://reports.example/reporterrors.php?arg1=" + appVersion + "&arg2=" + HttpUtility.UrlEncode(error.Exception.Message.ToString()) + "&arg3=" + HttpUtility.UrlEncode(error.Exception.Data.ToString()) + "&arg4=" + HttpUtility.UrlEncode(error.Exception.Source.ToString()) + "&arg5=" + HttpUtility.UrlEncode(error.Exception.StackTrace.ToString());
+                string query = "http://reports.example/reporterrors.php?arg1=" + appVersion + "&arg2=" + HttpUtility.UrlEncode(error.Exception.Message.ToString()) + "&arg3=" + HttpUtility.UrlEncode(string.Join(", ", error.Exception.Data.Cast<DictionaryEntry>().Select(d => d.Key + "=" + d.Value))) + "&arg4=" + HttpUtility.UrlEncode(error.Exception.Source.ToString()) + "&arg5=" + HttpUtility.UrlEncode(error.Exception.StackTrace.ToString());
 
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(query);
                 WebRequest.Create(query);

@@ -30,7 +30,7 @@ namespace MyLib
                     xd.Load(xmlFileURL);
                 });
 
-                foreach (XmlElement node in xd.DocumentElement)
+                foreach (XmlNode node in xd.DocumentElement)
                 {
                     if (node.Name == "CurrentVersion")
                     {

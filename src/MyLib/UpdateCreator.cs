@@ -57,6 +57,9 @@ namespace MyLib
                 {
                     MessageBox.Show(error.ToString());
                 }
+                // With errors there is no new updater to start.
+                if (results.Errors.HasErrors)
+                    return;
                 ProcessStartInfo info = new ProcessStartInfo(OutputPath);
                 info.Arguments = cmds;
                 Process.Start(info);

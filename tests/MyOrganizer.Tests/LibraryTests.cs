@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -219,8 +220,30 @@ namespace MyOrganizer.Tests
             Assert.Equal(new[] { "Update Available" }, messages);
         }
 
+        /// <summary>Runs the updater on the feed and returns its log once it says "Done.".</summary>
+        string RunUpdater(Assembly updaterAssembly, string url, string filesToDelete, string program)
+        {
+            string feed = Path.Combine(folder, "Feed.xml");
+            File.WriteAllText(feed, "<MyOrganizer><CurrentVersion>2099.1.1." + new Random().Next(100000) + "</CurrentVersion><URL>" + url +
+                "</URL><UpdateType>zip</UpdateType><Parameters>None</Parameters><Changes>None</Changes><FilesToDelete>" + filesToDelete + "</FilesToDelete></MyOrganizer>");
+            string log = null;
+            RunUi(() =>
+            {
+                var updater = (Form)Activator.CreateInstance(updaterAssembly.GetType("MyLib.Updater.Updater"));
+                updater.GetType().GetProperty("xmlFileURL").SetValue(updater, feed);
+                updater.GetType().GetProperty("AppVersion").SetValue(updater, new Version("2014.3.22.1614"));
+                updater.GetType().GetProperty("appExecutablePath").SetValue(updater, program);
+                updater.Show();
+                Call(updater, "StartUpdate");
+                var rtbLog = Get<RichTextBox>(updater, "rtbLog");
+                PumpUntil(() => rtbLog.Text.Contains("Done."));
+                log = rtbLog.Text;
+            });
+            return log;
+        }
+
         [Fact]
-        public void CheckForUpdatesCompilesTheUpdaterFromItsResourceSource()
+        public void CheckForUpdatesBuildsTheUpdaterWhichUnpacksTheUpdateWithItsFolders()
         {
             string updater = Path.Combine(Path.GetTempPath(), "MyOrganizer_Updater.exe");
             File.Delete(updater);
@@ -234,6 +257,28 @@ namespace MyOrganizer.Tests
                 catch (Exception) { }
             }
             Assert.NotNull(name);
+
+            string copy = Path.Combine(folder, "Updater.exe");
+            File.Copy(updater, copy);
+            Assembly updaterAssembly = Assembly.LoadFrom(copy);
+            string package = Path.Combine(folder, "package");
+            Directory.CreateDirectory(Path.Combine(package, "lang", "de"));
+            Directory.CreateDirectory(Path.Combine(package, "lang", "fr"));
+            File.WriteAllText(Path.Combine(package, "lang", "de", "strings.txt"), "Hallo");
+            File.WriteAllText(Path.Combine(package, "lang", "fr", "strings.txt"), "Bonjour");
+            ZipFile.CreateFromDirectory(package, Path.Combine(folder, "update.zip"));
+            string program = Path.Combine(folder, "program");
+            Directory.CreateDirectory(program);
+            File.WriteAllText(Path.Combine(program, "old.txt"), "old");
+
+            // A download that fails leaves the program's files as they were.
+            Assert.Contains("Error:", RunUpdater(updaterAssembly, new Uri(Path.Combine(folder, "missing.zip")).AbsoluteUri, "old.txt", Path.Combine(program, "Organizer.exe")));
+            Assert.True(File.Exists(Path.Combine(program, "old.txt")));
+
+            Assert.Contains("Files updated successfully.", RunUpdater(updaterAssembly, new Uri(Path.Combine(folder, "update.zip")).AbsoluteUri, "old.txt", Path.Combine(program, "Organizer.exe")));
+            Assert.Equal("Hallo", File.ReadAllText(Path.Combine(program, "lang", "de", "strings.txt")));
+            Assert.Equal("Bonjour", File.ReadAllText(Path.Combine(program, "lang", "fr", "strings.txt")));
+            Assert.False(File.Exists(Path.Combine(program, "old.txt")));
         }
 
         static int Execute(Action<CMDExecute> start)

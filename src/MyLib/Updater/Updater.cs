@@ -87,7 +87,7 @@ namespace MyLib.Updater
                 ProgressEvents(this, "Checking for updates...");
                 XmlDocument xd = new XmlDocument();
                 await Task.Run(() => xd.Load(xmlFileURL));
-                foreach (XmlElement item in xd.DocumentElement)
+                foreach (XmlNode item in xd.DocumentElement)
                 {
                     if (item.Name == "CurrentVersion") { OnlineVersion = new Version(item.InnerText); }
                     if (item.Name == "URL") { UpdateURL = item.InnerText; }
@@ -114,48 +114,58 @@ namespace MyLib.Updater
         {
             try
             {
-                foreach (Process pc in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(appExecutablePath)))
+                using (WebClient webClient = new WebClient())
                 {
-                    pc.Kill();
+                    webClient.DownloadProgressChanged += webClient_DownloadProgressChanged;
+                    // download the update
+                    ProgressEvents(this, "New updates available... Downloading...");
+                    await webClient.DownloadFileTaskAsync(UpdateURL, DownloadLocation);
                 }
-                if(FilesToDelete != "None")
-                {
-                    ProgressEvents(this, "Removing unnecessary files...");
-                    if (FilesToDelete.Contains(","))
-                    {
-                        string[] fileList = FilesToDelete.Split(',');
-                        foreach(string f in fileList)
-                        {
-                            File.Delete(Path.Combine(Path.GetDirectoryName(appExecutablePath), f));
-                        }
-                    }
-                    else
-                    {
-                        File.Delete(Path.Combine(Path.GetDirectoryName(appExecutablePath), FilesToDelete));
-                    }
-                }
-            }
-            catch(Exception ex)
-            {
-                ProgressEvents(this, "Error: " + ex.Message.ToString());
-            }
-            try
-            {
-                WebClient webClient = new WebClient();
-                webClient.DownloadProgressChanged += webClient_DownloadProgressChanged;
-                // download the update
-                ProgressEvents(this, "New updates available... Downloading...");
-                await webClient.DownloadFileTaskAsync(UpdateURL, DownloadLocation);
                 ProgressEvents(this, "Update downloaded...");
                 if (UpdateType == "zip")
                 {
                     ProgressEvents(this, "Unpacking Update file...");
                     ZipFile.ExtractToDirectory(DownloadLocation, ExtractTo);
+                }
+                // The application is closed and its files removed only once the update is
+                // downloaded and unpacked, so a failure before leaves the install as it was.
+                try
+                {
+                    foreach (Process pc in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(appExecutablePath)))
+                    {
+                        pc.Kill();
+                    }
+                    if(FilesToDelete != "None")
+                    {
+                        ProgressEvents(this, "Removing unnecessary files...");
+                        if (FilesToDelete.Contains(","))
+                        {
+                            string[] fileList = FilesToDelete.Split(',');
+                            foreach(string f in fileList)
+                            {
+                                File.Delete(Path.Combine(Path.GetDirectoryName(appExecutablePath), f));
+                            }
+                        }
+                        else
+                        {
+                            File.Delete(Path.Combine(Path.GetDirectoryName(appExecutablePath), FilesToDelete));
+                        }
+                    }
+                }
+                catch(Exception ex)
+                {
+                    ProgressEvents(this, "Error: " + ex.Message.ToString());
+                }
+                if (UpdateType == "zip")
+                {
                     ProgressEvents(this, "Updating files...");
                     foreach (var file in Directory.GetFiles(ExtractTo, "*.*", SearchOption.AllDirectories))
                     {
                         FileInfo fi = new FileInfo(file);
-                        fi.CopyTo(Path.Combine(Path.GetDirectoryName(appExecutablePath), fi.Name), true);
+                        // Each file keeps its folder, under the program folder.
+                        string target = Path.Combine(Path.GetDirectoryName(appExecutablePath), file.Substring(ExtractTo.Length + 1));
+                        Directory.CreateDirectory(Path.GetDirectoryName(target));
+                        fi.CopyTo(target, true);
                     }
                     ProgressEvents(this, "Files updated successfully.");
                 }
@@ -163,16 +173,19 @@ namespace MyLib.Updater
                 {
                 // run the update
                     ProgressEvents(this, "Running Update file...");
-                    Process legacyProcess = new Process();
-                    ProcessStartInfo legacyProcessStartInfo = new ProcessStartInfo();
-                    legacyProcessStartInfo.FileName = DownloadLocation;
-                    if (Param != "None")
+                    using (Process legacyProcess = new Process())
                     {
-                        legacyProcessStartInfo.Arguments = Param;
+                        ProcessStartInfo legacyProcessStartInfo = new ProcessStartInfo();
+                        legacyProcessStartInfo.FileName = DownloadLocation;
+                        if (Param != "None")
+                        {
+                            legacyProcessStartInfo.Arguments = Param;
+                        }
+                        legacyProcess.StartInfo = legacyProcessStartInfo;
+                        legacyProcess.Start();
+                        // Waits off the window's thread, so the window answers meanwhile.
+                        await Task.Run(() => legacyProcess.WaitForExit());
                     }
-                    legacyProcess.StartInfo = legacyProcessStartInfo;
-                    legacyProcess.Start();
-                    legacyProcess.WaitForExit();
                 }
                     ProgressEvents(this, "Cleaning up...");
                 try
