@@ -21,7 +21,6 @@ namespace MyOrganizer.Dialogs
 
         public SQLiteHelper.SQLiteHelper sqliteHelper = new SQLiteHelper.SQLiteHelper();
 
-        private string timeFormat = "HH:mm:ss - dd-MM-yyyy";
         private List<string> cats = new List<string>();
         public string[] dbColNames { get; set; }
         public bool[] allowNulls { get; set; }
@@ -243,21 +242,17 @@ namespace MyOrganizer.Dialogs
         private void contextDone_Click(object sender, EventArgs e)
         {
 
-            DateTime dt = DateTime.Now;
-            dt.ToString(timeFormat);
-
             string name = listReminders.SelectedItems[0].Text;
-            string date = listReminders.SelectedItems[0].SubItems[1].Text;
-            string cat = listReminders.SelectedItems[0].SubItems[2].Text;
-            string time = listReminders.SelectedItems[0].SubItems[3].Text;
-            string note = listReminders.SelectedItems[0].SubItems[4].Text;
+            string content = listReminders.SelectedItems[0].SubItems[2].Text;
+            string dateCreated = listReminders.SelectedItems[0].SubItems[3].Text;
+            string dateModified = listReminders.SelectedItems[0].SubItems[4].Text;
             string tableName = listReminders.SelectedItems[0].SubItems[5].Text;
             string id = listReminders.SelectedItems[0].Tag.ToString();
             EntryList entryList = new EntryList();
-            // Undoes the row remapping so that values line up with entry columns 0..4: name, time,
-            // note, the cleared reminder column, category. dbColNames and dbTypes must be set
-            // beforehand, in this same order, with no more than five entries.
-            string[] values = new string[] { name ,time, note, "", cat };
+            // Undoes the row remapping so that values line up with entry columns 0..4: name, date
+            // created, date modified, the cleared reminder column, content. dbColNames and dbTypes
+            // must be set beforehand, in this same order, with no more than five entries.
+            string[] values = new string[] { name, dateCreated, dateModified, "", content };
 
             for (int i = 0; i < dbColNames.Length; i++)
             {
@@ -312,29 +307,29 @@ namespace MyOrganizer.Dialogs
 
             (e.ClickedItem as ToolStripMenuItem).Checked = true;
 
-            string str = e.ClickedItem.Text.Replace("%", "");
+            string percent = e.ClickedItem.Text.Replace("%", "");
 
-            if (str.Length == 2)
+            if (percent.Length == 2)
             {
                 // Two digits, e.g. "%20" becomes "20", then "0" + "." + "2", giving 0.2.
-                string str2 = str[1].ToString() + "." + str[0].ToString();
+                string opacityText = percent[1].ToString() + "." + percent[0].ToString();
 
 
 
 
-                Opacity = double.Parse(str2, CultureInfo.InvariantCulture);
-                setting.opacity = double.Parse(str2, CultureInfo.InvariantCulture);
+                Opacity = double.Parse(opacityText, CultureInfo.InvariantCulture);
+                setting.opacity = double.Parse(opacityText, CultureInfo.InvariantCulture);
             }
 
 
-            if (str.Length == 3)
+            if (percent.Length == 3)
             {
 
                 // Three digits, only "%100", becomes "1.0".
-                string str2 = str[0].ToString() + "." + str[1].ToString();
+                string opacityText = percent[0].ToString() + "." + percent[1].ToString();
 
-                Opacity = double.Parse(str2, CultureInfo.InvariantCulture);
-                setting.opacity = double.Parse(str2, CultureInfo.InvariantCulture);
+                Opacity = double.Parse(opacityText, CultureInfo.InvariantCulture);
+                setting.opacity = double.Parse(opacityText, CultureInfo.InvariantCulture);
             }
 
 
