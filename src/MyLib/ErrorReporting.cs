@@ -17,12 +17,12 @@ namespace MyLib
         /// </summary>
         public static void Report(ThreadExceptionEventArgs error)
         {
-            MessageBox.Show(error.Exception.Message.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(error.Exception.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             BackgroundWorker bgWorker = new BackgroundWorker();
             bgWorker.DoWork += new DoWorkEventHandler((sender, e) =>
             {
-                string appVersion = Application.ProductName.ToString() + " v" + Application.ProductVersion.ToString();
-                string query = "http://reports.example/reporterrors.php?arg1=" + appVersion + "&arg2=" + HttpUtility.UrlEncode(error.Exception.Message.ToString()) + "&arg3=" + HttpUtility.UrlEncode(string.Join(", ", error.Exception.Data.Cast<DictionaryEntry>().Select(d => d.Key + "=" + d.Value))) + "&arg4=" + HttpUtility.UrlEncode(error.Exception.Source.ToString()) + "&arg5=" + HttpUtility.UrlEncode(error.Exception.StackTrace.ToString());
+                string appVersion = Application.ProductName + " v" + Application.ProductVersion;
+                string query = "http://reports.example/reporterrors.php?arg1=" + appVersion + "&arg2=" + HttpUtility.UrlEncode(error.Exception.Message) + "&arg3=" + HttpUtility.UrlEncode(string.Join(", ", error.Exception.Data.Cast<DictionaryEntry>().Select(d => d.Key + "=" + d.Value))) + "&arg4=" + HttpUtility.UrlEncode(error.Exception.Source.ToString()) + "&arg5=" + HttpUtility.UrlEncode(error.Exception.StackTrace.ToString());
 
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(query);
                 WebRequest.Create(query);

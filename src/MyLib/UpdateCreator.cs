@@ -33,8 +33,8 @@ namespace MyLib
             string silent = silentUpdate.ToString();
             string startup = downloadOnStartup.ToString();
             string xmlURL = xmlFileURL;
-            string versionCheck = Application.ProductVersion.ToString();
-            string appName = Application.ExecutablePath.ToString();
+            string versionCheck = Application.ProductVersion;
+            string appName = Application.ExecutablePath;
             var cmds = s + silent + cc + startup + cc + xmlURL + cc + versionCheck + cc + appName + s;
 
             var bw = new BackgroundWorker();

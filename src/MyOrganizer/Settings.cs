@@ -151,7 +151,7 @@ namespace MyOrganizer
             get
             {
                 // Read and written with a dot whatever the culture, like the default "1.0".
-                return double.Parse(LoadNode(SettingsElements[0]).ToString(), CultureInfo.InvariantCulture);
+                return double.Parse(LoadNode(SettingsElements[0]), CultureInfo.InvariantCulture);
             }
             set
             {
@@ -162,7 +162,7 @@ namespace MyOrganizer
         {
             get
             {
-                return LoadNode(SettingsElements[1]).ToString();
+                return LoadNode(SettingsElements[1]);
             }
             set
             {
@@ -173,7 +173,7 @@ namespace MyOrganizer
         {
             get
             {
-                return bool.Parse(LoadNode(SettingsElements[2]).ToString());
+                return bool.Parse(LoadNode(SettingsElements[2]));
             }
             set
             {
@@ -184,7 +184,7 @@ namespace MyOrganizer
         {
             get
             {
-                return bool.Parse(LoadNode(SettingsElements[3]).ToString());
+                return bool.Parse(LoadNode(SettingsElements[3]));
             }
             set
             {
@@ -197,29 +197,29 @@ namespace MyOrganizer
             {
                 // %CD% expands to the process's current directory at read time, not the program
                 // folder, so the result can change if the working directory changes.
-                return LoadNode(SettingsElements[4]).ToString().Replace("%CD%", Environment.CurrentDirectory);
+                return LoadNode(SettingsElements[4]).Replace("%CD%", Environment.CurrentDirectory);
             }
             set
             {
-                SaveNode(SettingsElements[4], value.ToString());
+                SaveNode(SettingsElements[4], value);
             }
         }
         public string databaseFolder
         {
             get
             {
-                return LoadNode(SettingsElements[5]).ToString().Replace("%CD%", Environment.CurrentDirectory);
+                return LoadNode(SettingsElements[5]).Replace("%CD%", Environment.CurrentDirectory);
             }
             set
             {
-                SaveNode(SettingsElements[5], value.ToString());
+                SaveNode(SettingsElements[5], value);
             }
         }
         public bool minimizeOnStartup
         {
             get
             {
-                return bool.Parse(LoadNode(SettingsElements[6]).ToString());
+                return bool.Parse(LoadNode(SettingsElements[6]));
             }
             set
             {
@@ -230,7 +230,7 @@ namespace MyOrganizer
         {
             get
             {
-                return bool.Parse(LoadNode(SettingsElements[7]).ToString());
+                return bool.Parse(LoadNode(SettingsElements[7]));
             }
             set
             {
@@ -241,7 +241,7 @@ namespace MyOrganizer
         {
             get
             {
-                return bool.Parse(LoadNode(SettingsElements[8]).ToString());
+                return bool.Parse(LoadNode(SettingsElements[8]));
             }
             set
             {
@@ -252,7 +252,7 @@ namespace MyOrganizer
         {
             get
             {
-                return bool.Parse(LoadNode(SettingsElements[9]).ToString());
+                return bool.Parse(LoadNode(SettingsElements[9]));
             }
             set
             {
@@ -281,7 +281,7 @@ namespace MyOrganizer
         {
             get
             {
-                return bool.Parse(LoadNode(SettingsElements[11]).ToString());
+                return bool.Parse(LoadNode(SettingsElements[11]));
             }
             set
             {
@@ -292,7 +292,7 @@ namespace MyOrganizer
         {
             get
             {
-                return int.Parse(LoadNode(SettingsElements[12]).ToString());
+                return int.Parse(LoadNode(SettingsElements[12]));
             }
             set
             {

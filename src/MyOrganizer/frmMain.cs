@@ -291,7 +291,7 @@ namespace MyOrganizer
             }
             catch (Exception x)
             {
-                MessageBox.Show("Error: " + x.Message.ToString(),
+                MessageBox.Show("Error: " + x.Message,
                             "Error",
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
@@ -317,9 +317,9 @@ namespace MyOrganizer
                 view.rtbView.Rtf = listNotes.SelectedItems[0].SubItems[4].Text;
                 // An empty reminder cell means no reminder. Any other text must parse as a
                 // DateTime, otherwise DateTime.Parse throws.
-                if (listNotes.SelectedItems[0].SubItems[3].Text.ToString() != "")
+                if (listNotes.SelectedItems[0].SubItems[3].Text != "")
                 {
-                    view.dtpReminder.Value = DateTime.Parse(listNotes.SelectedItems[0].SubItems[3].Text.ToString());
+                    view.dtpReminder.Value = DateTime.Parse(listNotes.SelectedItems[0].SubItems[3].Text);
                     view.cbxEnableReminder.Checked = true;
                 }
                 // The category cannot change while editing. Moving a note to another category goes
@@ -501,8 +501,8 @@ namespace MyOrganizer
                 move.category = cbCategories.SelectedItem.ToString();
                 move.name = listNotes.SelectedItems[0].Text;
                 move.datecreated = listNotes.SelectedItems[0].SubItems[1].Text;
-                move.datemodified = listNotes.SelectedItems[0].SubItems[2].Text.ToString();
-                move.reminder = listNotes.SelectedItems[0].SubItems[3].Text.ToString();
+                move.datemodified = listNotes.SelectedItems[0].SubItems[2].Text;
+                move.reminder = listNotes.SelectedItems[0].SubItems[3].Text;
                 move.content = listNotes.SelectedItems[0].SubItems[4].Text;
                 move.dbColNames = dbColNames;
                 move.dbTypes = dbTypes;
@@ -544,7 +544,7 @@ namespace MyOrganizer
             }
             catch (Exception x)
             {
-                MessageBox.Show("Error: " + x.Message.ToString(),
+                MessageBox.Show("Error: " + x.Message,
                             "Error",
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
             }

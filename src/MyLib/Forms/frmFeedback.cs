@@ -66,7 +66,7 @@ namespace MyLib.Forms
             // them by these positions.
             string[] args = new string[6];
             
-            args[0] = Application.ProductName.ToLower() + " v" + Application.ProductVersion.ToString();
+            args[0] = Application.ProductName.ToLower() + " v" + Application.ProductVersion;
 
             args[1] = cbChoose.SelectedItem.ToString();
 
@@ -123,7 +123,7 @@ namespace MyLib.Forms
                 if (ex.Message.StartsWith("The remote name"))
                     bgWorker.ReportProgress(0, "Error: Could not connect, make sure you're connected to the internet." + Environment.NewLine + "Please try again later.");
                 else
-                    bgWorker.ReportProgress(0, "Error: " + ex.Message.ToString() + Environment.NewLine + "Please try again later.");
+                    bgWorker.ReportProgress(0, "Error: " + ex.Message + Environment.NewLine + "Please try again later.");
             }
         }
         private void bgWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)

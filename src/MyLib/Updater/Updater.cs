@@ -154,7 +154,7 @@ namespace MyLib.Updater
                 }
                 catch(Exception ex)
                 {
-                    ProgressEvents(this, "Error: " + ex.Message.ToString());
+                    ProgressEvents(this, "Error: " + ex.Message);
                 }
                 if (UpdateType == "zip")
                 {
@@ -204,7 +204,7 @@ namespace MyLib.Updater
             }
             catch (Exception ex)
             {
-                ProgressEvents(this, "Error: " + ex.Message.ToString());
+                ProgressEvents(this, "Error: " + ex.Message);
                 try
                 {
                     if (Directory.Exists(ExtractTo))
@@ -214,7 +214,7 @@ namespace MyLib.Updater
                 }
                 catch (Exception ex1)
                 {
-                    ProgressEvents(this, "Error: " + ex1.Message.ToString());
+                    ProgressEvents(this, "Error: " + ex1.Message);
                 }
             }
             btnDownload.Invoke(new Action(() => { btnDownload.Enabled = true; }));

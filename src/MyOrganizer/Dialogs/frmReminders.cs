@@ -227,7 +227,7 @@ namespace MyOrganizer.Dialogs
         private void contextDelete_Click(object sender, EventArgs e)
         {
             // Subitem 5 is the table name and Tag is the ID value.
-            sqliteHelper.DeleteEntry(listReminders.SelectedItems[0].SubItems[5].Text.ToString(), "ID", listReminders.SelectedItems[0].Tag.ToString());
+            sqliteHelper.DeleteEntry(listReminders.SelectedItems[0].SubItems[5].Text, "ID", listReminders.SelectedItems[0].Tag.ToString());
             listReminders.Items.Remove(listReminders.SelectedItems[0]);
             checkList();
             changeOccuredEvent(this, null);
