@@ -35,8 +35,7 @@ namespace MyLib
                 // then runs the command only if that step succeeded.
                 if (timeout != 0)
                 {
-                    string temp = "timeout " + timeout.ToString();
-                    processInfo.Arguments = "/C" + temp + "&& " + command;
+                    processInfo.Arguments = "/Ctimeout " + timeout + "&& " + command;
                 }
                 else
                     processInfo.Arguments = "/C" + command;
@@ -87,8 +86,7 @@ namespace MyLib
 
                 if (timeout != 0)
                 {
-                    string temp = "timeout " + timeout.ToString();
-                    processInfo.Arguments = "/C" + temp + "&& " + args;
+                    processInfo.Arguments = "/Ctimeout " + timeout + "&& " + args;
                 }
                 else
                     processInfo.Arguments = "/C" + args;

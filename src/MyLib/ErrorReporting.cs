@@ -25,7 +25,6 @@ namespace MyLib
                 string query = "http://reports.example/reporterrors.php?arg1=" + appVersion + "&arg2=" + HttpUtility.UrlEncode(error.Exception.Message) + "&arg3=" + HttpUtility.UrlEncode(string.Join(", ", error.Exception.Data.Cast<DictionaryEntry>().Select(d => d.Key + "=" + d.Value))) + "&arg4=" + HttpUtility.UrlEncode(error.Exception.Source.ToString()) + "&arg5=" + HttpUtility.UrlEncode(error.Exception.StackTrace.ToString());
 
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(query);
-                WebRequest.Create(query);
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
                 // The response is fetched only to send the request, and closed unread so that its

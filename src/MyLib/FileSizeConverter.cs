@@ -19,8 +19,7 @@ namespace MyLib
                 len /= 1024;
             }
 
-            string result = String.Format("{0:0.##} {1}", len, sizes[order]);
-            return result;
+            return String.Format("{0:0.##} {1}", len, sizes[order]);
         }
 
     }

@@ -28,14 +28,13 @@ namespace MyLib
             }
 
             //send commands for updater.exe
-            string s = '"'.ToString();
-            string cc = s + ' ' + s;
+            string quote = '"'.ToString();
+            string separator = quote + ' ' + quote;
             string silent = silentUpdate.ToString();
             string startup = downloadOnStartup.ToString();
-            string xmlURL = xmlFileURL;
             string versionCheck = Application.ProductVersion;
             string appName = Application.ExecutablePath;
-            var cmds = s + silent + cc + startup + cc + xmlURL + cc + versionCheck + cc + appName + s;
+            var cmds = quote + silent + separator + startup + separator + xmlFileURL + separator + versionCheck + separator + appName + quote;
 
             var bw = new BackgroundWorker();
             bw.DoWork += (sender, e) =>

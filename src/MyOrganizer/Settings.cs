@@ -267,8 +267,7 @@ namespace MyOrganizer
                 // with R 0, G 128, B 255. Fewer than three parts or a non-number throws.
                 string[] strColor = LoadNode(SettingsElements[10]).Split(',');
                 List<int> numbers = strColor.Select(n => int.Parse(n)).ToList(); //Turn each string[] element into int
-                Color realColor = Color.FromArgb(numbers[0], numbers[1], numbers[2]);
-                return realColor;
+                return Color.FromArgb(numbers[0], numbers[1], numbers[2]);
             }
             set
             {

@@ -209,9 +209,8 @@ namespace SQLiteHelper
                 // The table name is purified as in the second overload and every other method, so
                 // they reach the same table. Every table gets an ID autoincrement key ahead of its
                 // own columns.
-                string str = "CREATE TABLE IF NOT EXISTS [" + RemoveSpecialCharacters(table.Name) + "] ([ID] INTEGER NOT NULL PRIMARY KEY AUTOINCREMENT, ";
                 StringBuilder sb = new StringBuilder();
-                sb.Append(str);
+                sb.Append("CREATE TABLE IF NOT EXISTS [" + RemoveSpecialCharacters(table.Name) + "] ([ID] INTEGER NOT NULL PRIMARY KEY AUTOINCREMENT, ");
                 foreach (ColumnProperties col in table.Columns)
                 {
                     string is_null = "";
@@ -253,9 +252,8 @@ namespace SQLiteHelper
             {
                 SetConnection();
 
-                string str = "CREATE TABLE IF NOT EXISTS [" + tableName + "] ([ID] INTEGER NOT NULL PRIMARY KEY AUTOINCREMENT, ";
                 StringBuilder sb = new StringBuilder();
-                sb.Append(str);
+                sb.Append("CREATE TABLE IF NOT EXISTS [" + tableName + "] ([ID] INTEGER NOT NULL PRIMARY KEY AUTOINCREMENT, ");
                 for (int i = 0; i < columnNames.Length; i++)
                 {
                     string is_null = "";
@@ -369,19 +367,12 @@ namespace SQLiteHelper
                 dataReader = cmd.ExecuteReader();
                 while(dataReader.Read())
                 {
-                    var columns = new ColumnProperties();
-                    columns.ID = dataReader[0].ToString();
-                    columns.Name = dataReader[1].ToString();
-                    // The declared type must match a dbDataTypes name exactly, or Enum.Parse
-                    // throws and the catch prompts for a password.
-                    columns.DataType = (dbDataTypes)Enum.Parse(typeof(dbDataTypes), dataReader[2].ToString());
                     bool AllowNull = false;
                     if (dataReader[3].ToString() == "0") { AllowNull = true; }
                     if (dataReader[3].ToString() == "1") { AllowNull = false; }
-                    columns.AllowNull = AllowNull;
 
-                    // The ColumnProperties built above is not stored; this builds an equal entry
-                    // through Add.
+                    // The declared type must match a dbDataTypes name exactly, or Enum.Parse
+                    // throws and the catch prompts for a password.
                     col.Add(dataReader[1].ToString(), (dbDataTypes)Enum.Parse(typeof(dbDataTypes), dataReader[2].ToString()), AllowNull, dataReader[0].ToString());
                 }
                 // The connection stays open: CreateEntry builds its command on it between calls.
@@ -523,17 +514,17 @@ namespace SQLiteHelper
 
                 SQLiteCommand cmd = new SQLiteCommand(sb.ToString(), DataBaseConnnection);
 
-                List<string> coldResult = new List<string>();
+                List<string> columnNames = new List<string>();
                 foreach (ColumnProperties col in GetColumnsFromTableName(tableName))
                 {
-                    coldResult.Add(col.Name);
+                    columnNames.Add(col.Name);
                 }
 
                 // Each call to GetColumnsFromTableName reopens the shared connection through
                 // SetConnection; the command built above still uses that same connection object.
                 for (int i = 0; i < GetColumnsFromTableName(tableName).Count; i++)
                 {
-                    cmd.Parameters.Add("@" + RemoveSpecialCharacters(coldResult[i]), DbType.Object).Value = content[i];
+                    cmd.Parameters.Add("@" + RemoveSpecialCharacters(columnNames[i]), DbType.Object).Value = content[i];
                 }
                 cmd.ExecuteNonQuery();
                 DataBaseConnnection.Close();
@@ -711,8 +702,8 @@ namespace SQLiteHelper
         #region search overload 1
         public List<ListWithName> SearchDatabase(string columnName, string searchKeyWord)
         {
-            var purifiedString = RemoveSpecialCharacters(columnName);
-            var purifiedString2 = RemoveSpecialCharacters(searchKeyWord);
+            var purifiedColumnName = RemoveSpecialCharacters(columnName);
+            var purifiedSearchKeyWord = RemoveSpecialCharacters(searchKeyWord);
 
             List<ListWithName> listWithNames = new List<ListWithName>();
 
@@ -722,13 +713,13 @@ namespace SQLiteHelper
                 foreach (string name in GetTableNames())
                 {
                     // Tables without the named column are left out; a query on them would throw.
-                    if (name != "sqlite_sequence" && GetColumnNamesFromTableName(name).Exists(c => c.Equals(purifiedString, StringComparison.OrdinalIgnoreCase)))
+                    if (name != "sqlite_sequence" && GetColumnNamesFromTableName(name).Exists(c => c.Equals(purifiedColumnName, StringComparison.OrdinalIgnoreCase)))
                     {
                         SetConnection();
-                        SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM " + EscapeName(name) + " WHERE " + purifiedString + " LIKE @searchKey", DataBaseConnnection);
+                        SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM " + EscapeName(name) + " WHERE " + purifiedColumnName + " LIKE @searchKey", DataBaseConnnection);
                         // Wrapped in % so it matches anywhere in the value; an empty keyword
                         // matches every row in which the column is not null.
-                        cmd.Parameters.Add("@searchKey", DbType.String).Value = "%" + purifiedString2 + "%";
+                        cmd.Parameters.Add("@searchKey", DbType.String).Value = "%" + purifiedSearchKeyWord + "%";
                         dataReader = cmd.ExecuteReader();
 
                         if (dataReader.HasRows)

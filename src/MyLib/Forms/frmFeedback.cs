@@ -107,7 +107,6 @@ namespace MyLib.Forms
                                "&arg3=" + args[4] + "&arg4=" + args[5];
 
                 HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(query);
-                WebRequest.Create(query);
                 request.Method = "POST";
                 request.ContentType = "application/x-www-form-urlencoded";
                 request.GetResponse().Close();
