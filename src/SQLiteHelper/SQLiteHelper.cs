@@ -676,9 +676,9 @@ namespace SQLiteHelper
             {
                 try
                 {
-                    foreach (ListWithName col in GetEntries(name))
+                    foreach (ListWithName entry in GetEntries(name))
                     {
-                        listWithNames.Add(col);
+                        listWithNames.Add(entry);
                     }
                 }
                 catch (Exception ex)

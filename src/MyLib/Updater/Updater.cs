@@ -33,22 +33,22 @@ namespace MyLib.Updater
             InitializeComponent();
             ProgressEvents += Updater_ProgressEvents;
         }
-        private void Updater_ProgressEvents(object sender, string str)
+        private void Updater_ProgressEvents(object sender, string message)
         {
-            if (str.StartsWith("Error:"))
+            if (message.StartsWith("Error:"))
             {
                 rtbLog.Invoke(new Action(() => rtbLog.SelectionColor = Color.Red));
-                rtbLog.Invoke(new Action(() => rtbLog.AppendText(str + Environment.NewLine)));
+                rtbLog.Invoke(new Action(() => rtbLog.AppendText(message + Environment.NewLine)));
             }
-            else if (str.StartsWith("New updates available") || str.StartsWith("Done."))
+            else if (message.StartsWith("New updates available") || message.StartsWith("Done."))
             {
                 rtbLog.Invoke(new Action(() => rtbLog.SelectionColor = Color.Green));
-                rtbLog.Invoke(new Action(() => rtbLog.AppendText(str + Environment.NewLine)));
+                rtbLog.Invoke(new Action(() => rtbLog.AppendText(message + Environment.NewLine)));
             }
             else
             {
                 rtbLog.Invoke(new Action(() => rtbLog.SelectionColor = Color.Black));
-                rtbLog.Invoke(new Action(() => rtbLog.AppendText(str + Environment.NewLine)));
+                rtbLog.Invoke(new Action(() => rtbLog.AppendText(message + Environment.NewLine)));
             }
         }
 
