@@ -286,6 +286,9 @@ namespace SQLiteHelper
         //=====Delete a table from the database =====//
         public void DeleteTable(string tableName)
         {
+            //=====Purify the name =====//
+            tableName = RemoveSpecialCharacters(tableName);
+
             //=====If the database is password protected enter it=====//
             try
             {

@@ -290,6 +290,8 @@ namespace MyOrganizer.Tests
                 ListWithName found = helper.SearchDatabase("Person", "Ann").Single();
                 Assert.Equal(new[] { "MyContacts", "Ann Lee" }, new[] { found.TableName, found.SubItems[0] });
                 Assert.Equal("Bob", helper.SearchDatabase("brother").Single().SubItems[0]);
+                helper.DeleteTable("My Contacts");
+                Assert.DoesNotContain("MyContacts", helper.GetTableNames());
             }, Dialog.Of<frmPassword>(prompt => Click(prompt, "btnCancel")));
         }
 
